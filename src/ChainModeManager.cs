@@ -394,7 +394,7 @@ public class ChainModeManager : MonoBehaviour {
 			phase_manager.Activate();
 		}
 		
-		if(phase_manager.stage_phase == StagePhase.ENTER)
+		if(phase_manager.stage_phase == StagePhase.READY)
 		{
 			// The best chain is cleared during ENTER so that a run scores only chains made inside
 			// this stage.
@@ -466,7 +466,7 @@ public class ChainModeManager : MonoBehaviour {
 			phase_manager.Activate();
 		}
 		
-		if(phase_manager.stage_phase == StagePhase.ENTER)
+		if(phase_manager.stage_phase == StagePhase.READY)
 		{
 			target_manager.ResetMaxChain();
 		}
@@ -538,7 +538,7 @@ public class ChainModeManager : MonoBehaviour {
 			phase_manager.Activate();
 		}
 		
-		if(phase_manager.stage_phase == StagePhase.ENTER)
+		if(phase_manager.stage_phase == StagePhase.READY)
 		{
 			target_manager.ResetMaxChain();
 		}

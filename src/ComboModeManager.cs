@@ -145,7 +145,7 @@ public class ComboModeManager : MonoBehaviour {
 		silverTime = stageData.silverTime;
 		bronzeTime = stageData.bronzeTime;
 		
-		if(stageData.stageObjective == ObjectiveType_Combo.CMB_UP)
+		if(stageData.stageObjective == ObjectiveType_Combo.SEQ_UP)
 		{
 			currentGT = GameType.SEQ_UP;
 			Debug.Log("CMB MODE");

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public enum StagePhase {READY, COUNTDOWN, GO, PLAY, FINISH, ENDLEVEL};
 
 public class PhaseManager : MonoBehaviour
 {

@@ -358,9 +358,8 @@ public class ReflexModeManager : MonoBehaviour
 					target_manager.SpawnMapPrefab(1);
 					stop_watch.StartStopwatch();
 
-					// The next pause is drawn from 0 up to maxSpawnDelay; minSpawnDelay is loaded
-					// but never used here.
-					spawnDelay = Random.Range(0f, maxSpawnDelay);
+					// The next pause is drawn between minSpawnDelay and maxSpawnDelay.
+					spawnDelay = Random.Range(minSpawnDelay, maxSpawnDelay);
 				}else{
 					stop_watch.StopStopwatch();
 					spawnDelay -= 1 * Time.deltaTime;
@@ -411,7 +410,7 @@ public class ReflexModeManager : MonoBehaviour
 					target_manager.SpawnMapPrefab(1);
 					stop_watch.StartStopwatch();
 					
-					spawnDelay = Random.Range(0f, maxSpawnDelay);
+					spawnDelay = Random.Range(minSpawnDelay, maxSpawnDelay);
 				}else{
 					stop_watch.StopStopwatch();
 					spawnDelay -= 1 * Time.deltaTime;
@@ -456,7 +455,7 @@ public class ReflexModeManager : MonoBehaviour
 					target_manager.SpawnMapPrefab(1);
 					stop_watch.StartStopwatch();
 					
-					spawnDelay = Random.Range(0f, maxSpawnDelay);
+					spawnDelay = Random.Range(minSpawnDelay, maxSpawnDelay);
 				}else{
 					stop_watch.StopStopwatch();
 					spawnDelay -= 1 * Time.deltaTime;
@@ -501,7 +500,7 @@ public class ReflexModeManager : MonoBehaviour
 					target_manager.SpawnMapPrefab(1);
 					stop_watch.StartStopwatch();
 					
-					spawnDelay = Random.Range(0f, maxSpawnDelay);
+					spawnDelay = Random.Range(minSpawnDelay, maxSpawnDelay);
 				}else{
 					stop_watch.StopStopwatch();
 					spawnDelay -= 1 * Time.deltaTime;

@@ -539,13 +539,8 @@ public class SpeedModeManager : MonoBehaviour {
                 phase_manager.PlayFinishSound();
                 stop_watch.StopStopwatch();
 
-                // When the clock has passed a minute, playerTime keeps the last seconds-only value
-                // written during play. It is not packed, so a run over a minute is medalled and
-                // saved on seconds alone.
-                if (stop_watch.minutes <= 0f)
-                {
-                    playerTime = stop_watch.seconds;
-                }
+                // Packed as minutes times 100 plus seconds, as in the plain mode.
+                playerTime = stop_watch.seconds + (stop_watch.minutes * 100);
 
                 //CLEAR ALL TARGETS
                 target_manager.ClearAllTargets();
@@ -615,9 +610,8 @@ public class SpeedModeManager : MonoBehaviour {
                 phase_manager.stage_phase = StagePhase.FINISH;
                 phase_manager.PlayFinishSound();
                 stop_watch.StopStopwatch();
-                // Only seconds are kept here, so a run over a minute is medalled and saved by its
-                // seconds part.
-                playerTime = stop_watch.seconds;
+                // Packed as minutes times 100 plus seconds, as in the plain mode.
+                playerTime = stop_watch.seconds + (stop_watch.minutes * 100);
 
                 //CLEAR ALL TARGETS
                 target_manager.ClearAllTargets();

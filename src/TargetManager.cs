@@ -70,7 +70,7 @@ public class TargetManager: MonoBehaviour
 	void Update()
 	{
 		//If the GameMode is in FALL and the GT is in Normal (not unlimited)
-		if(GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.FALL&&GameObject.FindWithTag("GameMode").GetComponent<FallModeManager>().currentGT == FallModeManager.GameType.FALL_NORMAL)
+		if(GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.FALL&&GameObject.FindWithTag("GameMode").GetComponent<FallModeManager>().currentGT == FallModeManager.GameType.FALL)
 		{
 			//Check for targets that are of gravity mode and have fallen too far and destroy them
 			for(int i = 0; i < liveTargets.Count; i ++)
@@ -86,7 +86,7 @@ public class TargetManager: MonoBehaviour
 		}
 		
 		//If the GameMode is in MATCH and the GT is in Normal (not unlimited)
-		if(GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE== MODE_TYPE.MATCH&&GameObject.FindWithTag("GameMode").GetComponent<MatchModeManager>().currentGT == MatchModeManager.GameType.MATCH_NORMAL)
+		if(GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE== MODE_TYPE.MATCH&&GameObject.FindWithTag("GameMode").GetComponent<MatchModeManager>().currentGT == MatchModeManager.GameType.MATCHING)
 		{
 			// Flip delay state machine: flipDelay counts down from maxFlipDelay (0.35 s) by
 			// deltaTime; at 0 either a mismatched pair is turned back and forgotten, or a matched
@@ -626,7 +626,7 @@ public class TargetManager: MonoBehaviour
 					break;
 				
 				case "SpawnMapMovingHz":
-					if(GameObject.FindWithTag("SpawnMap") == null)
+					if(GameObject.FindWithTag("SpawnMapMovingHz") == null)
 						Instantiate(spawnMap, new Vector3(0,0,0), Quaternion.identity);
 					
 					//For spawning two at various intervals
@@ -651,7 +651,7 @@ public class TargetManager: MonoBehaviour
 					break;
 				
 				case "SpawnMapMovingVt":
-					if(GameObject.FindWithTag("SpawnMap") == null)
+					if(GameObject.FindWithTag("SpawnMapMovingVt") == null)
 						Instantiate(spawnMap, new Vector3(0,0,0), Quaternion.identity);
 					
 					//For spawning two at various intervals
@@ -1294,7 +1294,7 @@ public class TargetManager: MonoBehaviour
 		}
 		
 		//Based on mode, display the goal and max chain counter
-		if(GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.NORMAL || GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.COMBO)
+		if(GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.SPEED || GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.COMBO)
 		{
 			// The slash sits 20 percent across and 10 percent down the hit counter's rectangle,
 			// between the hit count and the goal.
@@ -1365,7 +1365,7 @@ public class TargetManager: MonoBehaviour
 		}
 		
 		//Based on mode, display the goal and max chain counter
-		if(GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.NORMAL || GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.COMBO)
+		if(GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.SPEED || GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().MODE == MODE_TYPE.COMBO)
 		{
 			GUI.Label(new Rect(targetCounterRect_track.x+targetCounterRect_track.width*(0.2f)+2,targetCounterRect_track.y+targetCounterRect_track.height*0.1f+2,targetCounterRect_track.width, targetCounterRect_track.height), "/");
 			if(goalTargets < 10)

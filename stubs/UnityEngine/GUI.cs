@@ -1,0 +1,109 @@
+// Stand-in for the Unity engine (UnityEngine): immediate-mode GUI (IMGUI) that records what is drawn.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class GUIStyleState
+    {
+        public Texture2D background;
+        public Color textColor = Color.black;
+    }
+
+    public class GUIStyle
+    {
+        public GUIStyleState normal = new GUIStyleState();
+        public GUIStyleState active = new GUIStyleState();
+        public Font font;
+        public TextAnchor alignment = TextAnchor.UpperLeft;
+        public int fontSize;
+    }
+
+    public class GUISkin : Object
+    {
+        public Font font;
+        public GUIStyle button = new GUIStyle { alignment = TextAnchor.MiddleCenter };
+        public GUIStyle label = new GUIStyle();
+        public GUIStyle box = new GUIStyle { alignment = TextAnchor.UpperCenter };
+    }
+
+    public static class GUI
+    {
+        static GUISkin skinSet, defaultSkin;
+        public static GUISkin skin
+        {
+            get => skinSet ?? (defaultSkin ??= new GUISkin());
+            set => skinSet = value;
+        }
+        public static Color color = Color.white;
+
+        struct ScrollView { public Rect position; public Vector2 offset; }
+        static readonly Stack<ScrollView> views = new Stack<ScrollView>();
+        internal static List<Host.GUIRecord> records = new List<Host.GUIRecord>();
+        internal static bool clickPending, dragPending;
+        internal static Vector2 clickPoint, dragPoint;
+        internal static float dragDy;
+
+        internal static void BeginFrame()
+        {
+            records = new List<Host.GUIRecord>();
+            views.Clear();
+            clickPending = Input.tapped; clickPoint = Input.tapPoint;
+            dragPending = Host.dragQueued; dragPoint = Host.dragPoint; dragDy = Host.dragDy;
+        }
+
+        internal static void ResetAll()
+        {
+            skinSet = null; defaultSkin = null; color = Color.white; views.Clear();
+            records = new List<Host.GUIRecord>(); clickPending = dragPending = false;
+        }
+
+        // Maps a rect to the screen; false when it lies wholly outside the current scroll view.
+        static bool Place(Rect r, out Rect screen)
+        {
+            screen = r;
+            if (views.Count == 0) return true;
+            var v = views.Peek();
+            screen = new Rect(r.x + v.offset.x, r.y + v.offset.y, r.width, r.height);
+            return v.position.Overlaps(screen);
+        }
+
+        static void Record(string kind, string text, Rect r)
+        {
+            if (Place(r, out Rect s)) records.Add(new Host.GUIRecord(kind, text ?? "", s));
+        }
+
+        public static bool Button(Rect position, string text)
+        {
+            if (!Place(position, out Rect s)) return false;
+            records.Add(new Host.GUIRecord("Button", text ?? "", s));
+            if (!clickPending || !s.Contains(clickPoint)) return false;
+            if (views.Count > 0 && !views.Peek().position.Contains(clickPoint)) return false;
+            clickPending = false;
+            return true;
+        }
+        public static bool Button(Rect position, Texture image) => Button(position, image == null ? "" : image.name);
+        public static void Label(Rect position, string text) => Record("Label", text, position);
+        public static void Box(Rect position, string text) => Record("Box", text, position);
+        public static void DrawTexture(Rect position, Texture image) => Record("Texture", image == null ? "" : image.name, position);
+
+        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) =>
+            BeginScrollView(position, scrollPosition, viewRect, false, false);
+        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect,
+            bool alwaysShowHorizontal, bool alwaysShowVertical)
+        {
+            if (dragPending && position.Contains(dragPoint))
+            {
+                dragPending = false;
+                scrollPosition.y = Mathf.Clamp(scrollPosition.y + dragDy, 0, Mathf.Max(0, viewRect.height - position.height));
+                scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Mathf.Max(0, viewRect.width - position.width));
+            }
+            views.Push(new ScrollView
+            {
+                position = position,
+                offset = new Vector2(position.x - scrollPosition.x, position.y - scrollPosition.y)
+            });
+            return scrollPosition;
+        }
+        public static void EndScrollView() { if (views.Count > 0) views.Pop(); }
+    }
+}

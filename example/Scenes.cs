@@ -113,7 +113,7 @@ public static class Scenes
 		TutorialMenu tutorial = camera.AddComponent<TutorialMenu>();
 		Fill(tutorial);
 		tutorial.tutorialBG = Textures("tutorial", 10);
-		tutorial.tutorialBGRect = new Rect(100, 40, 600, 400);
+		tutorial.tutorialBGRect = new Rect(200, 20, 400, 280);
 	}
 
 	/// <summary>A mode prefab: tag GameMode, its manager with every inspector field set, an AudioSource.</summary>

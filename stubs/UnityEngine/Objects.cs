@@ -92,8 +92,10 @@ namespace UnityEngine
         }
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-        public static GameObject Find(string name) => Host.SceneObjects().FirstOrDefault(g => g.name == name);
-        public static GameObject FindWithTag(string tag) => Host.SceneObjects().FirstOrDefault(g => g.tag == tag);
+        // Unity leaves the order undefined where several objects match; here the newest wins, so an
+        // object just loaded with a scene is found before one kept from the scene before.
+        public static GameObject Find(string name) => Host.SceneObjects().LastOrDefault(g => g.name == name);
+        public static GameObject FindWithTag(string tag) => Host.SceneObjects().LastOrDefault(g => g.tag == tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Host.SceneObjects().Where(g => g.tag == tag).ToArray();
     }
 

@@ -128,8 +128,8 @@ public static class StageData
 		data.goldTime = 5;
 		data.silverTime = 10;
 		data.bronzeTime = 20;
-		data.spawnDelayMin = 0.5f;
-		data.spawnDelayMax = 1.5f;
+		data.spawnDelayMin = 1;
+		data.spawnDelayMax = 1.2f;
 		data.targets = targets;
 		data.spawnMap = map;
 	}

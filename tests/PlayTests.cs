@@ -87,13 +87,17 @@ public class PlayTests
 	{
 		using Driver d = new Driver();
 		d.PlayStage(1, 3);
-		d.Tap(d.WaitFor("Target(Clone)")[0]);
-		d.Do("wait 0.3");
-		Assert.Empty(d.Objects("Target(Clone)"));
-		HitUntilFinished(d, "Target(Clone)");
+		for (int i = 0; i < 3; i++)
+		{
+			d.Tap(d.WaitFor("Target(Clone)")[0]);
+			d.Do("wait 0.7");
+			if (i < 2)
+				Assert.Empty(d.Objects("Target(Clone)"));
+		}
 
+		Assert.True(d.Shows("Label", "FINISH"));
 		Assert.True(d.Shows("Texture", "lvlSummaryImgGold"));
-		Assert.InRange(PlayerPrefs.GetFloat("CH1_STG3_pScore"), 0.1f, 2f);
+		Assert.InRange(PlayerPrefs.GetFloat("CH1_STG3_pScore"), 0.1f, 1.5f);
 	}
 
 	[Fact]

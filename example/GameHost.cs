@@ -80,7 +80,8 @@ public class GameHost
 		StringBuilder screen = new StringBuilder();
 		screen.AppendLine("=== " + Application.loadedLevelName + (Host.QuitRequested ? " (quit)" : ""));
 		foreach (Host.GUIRecord record in Host.Drawn)
-			screen.AppendLine(record.Kind + " \"" + record.Text.Replace("\n", "\\n") + "\" at " + Format(record.Rect));
+			screen.AppendLine(record.Kind + " \"" + record.Text.Replace("\n", "\\n") + "\" at " + Format(record.Rect)
+				+ (record.Background == null ? "" : " on " + record.Background));
 		foreach ((GameObject obj, Vector3 point) in Host.Visible())
 			screen.AppendLine("Object " + obj.name + " at (" + Whole(point.x) + ", " + Whole(UnityEngine.Screen.height - point.y) + ")");
 		Collapse(screen, "Sound ", Host.Sounds);

@@ -146,12 +146,14 @@ public class MenuTests
 		using Driver d = new Driver();
 		d.StageList(1);
 		Assert.True(d.Shows("Box", "SPEED") && d.Shows("Label", "= 10.0") && d.Shows("Label", "BEST"));
+		Assert.Contains("Button \"1-2\" at (470, 91, 230 x 50) on svBtnLOCKTexture", d.Screen);
 		d.Do("press 1-2");
 		Assert.True(d.Shows("Box", "SPEED"));
 
 		PlayerPrefs.SetInt("CH1_STG1_pShurCount", 1);
 		d.Do("press 1-2");
 		Assert.True(d.Shows("Box", "CHAIN") && d.Shows("Label", "= 8"));
+		Assert.Contains("Button \"1-2\" at (470, 91, 230 x 50) on svBtnHLTexture", d.Screen);
 		d.Do("scroll 600 200 3000");
 		Assert.True(d.Shows("Button", "1-50"));
 

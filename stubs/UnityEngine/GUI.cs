@@ -75,7 +75,8 @@ namespace UnityEngine
         public static bool Button(Rect position, string text)
         {
             if (!Place(position, out Rect s)) return false;
-            records.Add(new Host.GUIRecord("Button", text ?? "", s));
+            Texture2D background = skin.button.normal.background;
+            records.Add(new Host.GUIRecord("Button", text ?? "", s, background == null ? null : background.name));
             if (!clickPending || !s.Contains(clickPoint)) return false;
             if (views.Count > 0 && !views.Peek().position.Contains(clickPoint)) return false;
             clickPending = false;

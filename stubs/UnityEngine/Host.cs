@@ -10,7 +10,8 @@ namespace UnityEngine
     public static class Host
     {
         public const float FrameTime = 1f / 30f;
-        public record GUIRecord(string Kind, string Text, Rect Rect);
+        // Background: a button's normal background texture, as the skin had it when it was drawn.
+        public record GUIRecord(string Kind, string Text, Rect Rect, string Background = null);
         public record GizmoIcon(Vector3 Position, string Icon);
 
         static readonly List<GameObject> objects = new List<GameObject>();

@@ -80,35 +80,6 @@ namespace UnityEngine
         }
     }
 
-    public class BoxCollider : Collider
-    {
-        public Vector3 center;
-        public Vector3 size = Vector3.one;
-
-        internal override float Intersect(Ray ray)
-        {
-            Quaternion inv = transform.rotation.Inverse();
-            Vector3 o = inv * (ray.origin - transform.position) - center;
-            Vector3 d = inv * ray.direction;
-            float[] oo = { o.x, o.y, o.z }, dd = { d.x, d.y, d.z }, hh = { size.x / 2, size.y / 2, size.z / 2 };
-            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-            for (int i = 0; i < 3; i++)
-            {
-                if (Math.Abs(dd[i]) < 1e-9f)
-                {
-                    if (oo[i] < -hh[i] || oo[i] > hh[i]) return -1f;
-                    continue;
-                }
-                float t1 = (-hh[i] - oo[i]) / dd[i], t2 = (hh[i] - oo[i]) / dd[i];
-                if (t1 > t2) (t1, t2) = (t2, t1);
-                tmin = Math.Max(tmin, t1); tmax = Math.Min(tmax, t2);
-                if (tmin > tmax) return -1f;
-            }
-            if (tmax < 0) return -1f;
-            return tmin >= 0 ? tmin : tmax;
-        }
-    }
-
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
@@ -142,9 +113,8 @@ namespace UnityEngine
         public bool loop;
         bool playing;
         float playTime;
-        List<float> oneShots;
 
-        public bool isPlaying => playing || (oneShots != null && oneShots.Count > 0);
+        public bool isPlaying => playing;
 
         public void Play()
         {
@@ -154,13 +124,6 @@ namespace UnityEngine
             playing = clip.length > 0;
         }
         public void Pause() => playing = false;
-        public void Stop() { playing = false; playTime = 0; oneShots?.Clear(); }
-        public void PlayOneShot(AudioClip clip)
-        {
-            if (clip == null) return;
-            Host.Sounds.Add(clip.name);
-            if (clip.length > 0) (oneShots ??= new List<float>()).Add(clip.length);
-        }
 
         internal void Advance(float dt)
         {
@@ -173,18 +136,7 @@ namespace UnityEngine
                     else { playing = false; playTime = 0; }
                 }
             }
-            if (oneShots != null)
-            {
-                for (int i = 0; i < oneShots.Count; i++) oneShots[i] -= dt;
-                oneShots.RemoveAll(t => t <= 0);
-            }
         }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public enum TextAnchor
@@ -194,15 +146,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319
-    }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public Vector2 position;
-        public TouchPhase phase;
-        public int fingerId;
+        Escape = 27
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public GUIStyleState active = new GUIStyleState();
         public Font font;
         public TextAnchor alignment = TextAnchor.UpperLeft;
-        public int fontSize;
     }
 
     public class GUISkin : Object
@@ -82,13 +81,10 @@ namespace UnityEngine
             clickPending = false;
             return true;
         }
-        public static bool Button(Rect position, Texture image) => Button(position, image == null ? "" : image.name);
         public static void Label(Rect position, string text) => Record("Label", text, position);
         public static void Box(Rect position, string text) => Record("Box", text, position);
         public static void DrawTexture(Rect position, Texture image) => Record("Texture", image == null ? "" : image.name, position);
 
-        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) =>
-            BeginScrollView(position, scrollPosition, viewRect, false, false);
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect,
             bool alwaysShowHorizontal, bool alwaysShowVertical)
         {

@@ -84,7 +84,7 @@ namespace UnityEngine
             QuitRequested = false;
             PlayerPrefs.Clear();
             SetScreen(800, 480);
-            Screen.sleepTimeout = SleepTimeout.SystemSetting;
+            Screen.sleepTimeout = 0;
             Physics.gravity = Physics.DefaultGravity;
         }
 
@@ -242,7 +242,7 @@ namespace UnityEngine
                 copy.name = root.name + "(Clone)";
                 copy.transform.localPosition = position ?? root.transform.position;
                 copy.transform.localRotation = rotation ?? root.transform.rotation;
-                foreach (var (from, to) in pairs) CopyFields(from, to, map, typeof(Component), 0);
+                foreach (var (from, to) in pairs) CopyFields(from, to, map);
             }
             finally { Host.building--; }
             Host.AwakePending(copy);
@@ -269,52 +269,40 @@ namespace UnityEngine
             return g;
         }
 
-        const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly;
 
-        static void CopyFields(object from, object to, Dictionary<Object, Object> map, Type stop, int depth)
+        // The fields Unity serialises here: public ones of value types, strings, engine objects,
+        // and arrays or lists of those, copied into new containers.
+        static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != null && t != stop && t != typeof(object); t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(Fields))
-                {
-                    if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                    if (!Serialisable(f.FieldType)) continue;
-                    f.SetValue(to, CopyValue(f.GetValue(from), map, depth));
-                }
+                    if (!f.IsInitOnly && Serialisable(f.FieldType))
+                        f.SetValue(to, CopyValue(f.GetValue(from), map));
         }
 
         static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
 
         static bool Serialisable(Type t) =>
             t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
-            || (t.IsArray && t.GetArrayRank() == 1 && Serialisable(t.GetElementType()))
-            || (IsList(t) && Serialisable(t.GetGenericArguments()[0]))
-            || (t.IsClass && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false));
+            || (t.IsArray && Serialisable(t.GetElementType()))
+            || (IsList(t) && Serialisable(t.GetGenericArguments()[0]));
 
-        static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
+        static object CopyValue(object v, Dictionary<Object, Object> map)
         {
             switch (v)
             {
-                case null: return null;
                 case Object o: return map.TryGetValue(o, out var n) ? n : o;
-                case string _: return v;
                 case Array a:
                     var arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-                    for (int i = 0; i < a.Length; i++) arr.SetValue(CopyValue(a.GetValue(i), map, depth), i);
+                    for (int i = 0; i < a.Length; i++) arr.SetValue(CopyValue(a.GetValue(i), map), i);
                     return arr;
+                case IList l when IsList(v.GetType()):
+                    var list = (IList)Activator.CreateInstance(v.GetType());
+                    foreach (var item in l) list.Add(CopyValue(item, map));
+                    return list;
+                default: return v;
             }
-            Type t = v.GetType();
-            if (t.IsValueType) return v;
-            if (IsList(t))
-            {
-                var list = (IList)Activator.CreateInstance(t);
-                foreach (var item in (IList)v) list.Add(CopyValue(item, map, depth));
-                return list;
-            }
-            if (depth >= 10) return null;
-            var copy = Activator.CreateInstance(t, true);
-            CopyFields(v, copy, map, typeof(object), depth + 1);
-            return copy;
         }
     }
 }

@@ -5,9 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-
     public class Object
     {
         string objName = "";
@@ -62,13 +59,7 @@ namespace UnityEngine
             Host.Register(this);
         }
 
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public void SetActive(bool value)
-        {
-            active = value;
-            if (value) Host.AwakePending(this);
-        }
 
         public Renderer renderer => GetComponent<Renderer>();
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
@@ -96,7 +87,6 @@ namespace UnityEngine
         // object just loaded with a scene is found before one kept from the scene before.
         public static GameObject Find(string name) => Host.SceneObjects().LastOrDefault(g => g.name == name);
         public static GameObject FindWithTag(string tag) => Host.SceneObjects().LastOrDefault(g => g.tag == tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Host.SceneObjects().Where(g => g.tag == tag).ToArray();
     }
 
     public class Component : Object
@@ -167,15 +157,8 @@ namespace UnityEngine
             foreach (var c in children) c.SetInScene(inScene);
         }
 
-        public int childCount => children.Count;
         public int GetChildCount() => children.Count;
-        public Transform GetChild(int index) => children[index];
         public Transform FindChild(string name) => children.FirstOrDefault(c => Alive(c) && c.name == name);
-        public Transform Find(string name) => FindChild(name);
-
-        public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public void LookAt(Vector3 worldPosition)
         {

@@ -10,14 +10,13 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float time { get; internal set; }
         public static float deltaTime => Host.FrameTime * timeScale;
-        public static float unscaledDeltaTime => Host.FrameTime;
     }
 
     public static class Screen
     {
         public static int width { get; internal set; } = 800;
         public static int height { get; internal set; } = 480;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
     }
 
     public static class Application
@@ -35,8 +34,6 @@ namespace UnityEngine
     {
         static string Text(object message) => message == null ? "Null" : message.ToString();
         public static void Log(object message) => Host.Logs.Add(Text(message));
-        public static void LogWarning(object message) => Host.Logs.Add(Text(message));
-        public static void LogError(object message) => Host.Logs.Add(Text(message));
     }
 
     public static class Gizmos
@@ -69,8 +66,7 @@ namespace UnityEngine
         internal static readonly Vector3 DefaultGravity = new Vector3(0, -9.81f, 0);
         public static Vector3 gravity = DefaultGravity;
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity);
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = default;
             Ray r = new Ray(ray.origin, ray.direction);
@@ -79,9 +75,9 @@ namespace UnityEngine
             {
                 if (!c.enabled) continue;
                 float t = c.Intersect(r);
-                if (t < 0 || t > maxDistance || t >= best) continue;
+                if (t < 0 || t >= best) continue;
                 best = t;
-                hitInfo = new RaycastHit { collider = c, transform = c.transform, point = r.GetPoint(t), distance = t };
+                hitInfo = new RaycastHit { collider = c, transform = c.transform, point = r.GetPoint(t) };
             }
             return hitInfo.collider != null;
         }
@@ -102,17 +98,7 @@ namespace UnityEngine
         }
 
         public static bool GetKeyUp(KeyCode key) => back && key == KeyCode.Escape;
-        public static bool GetKeyDown(KeyCode key) => back && key == KeyCode.Escape;
-        public static bool GetKey(KeyCode key) => back && key == KeyCode.Escape;
         public static bool GetMouseButtonDown(int button) => tapped && button == 0;
-        public static bool GetMouseButton(int button) => tapped && button == 0;
-        public static bool GetMouseButtonUp(int button) => tapped && button == 0;
         public static Vector3 mousePosition => lastMouse;
-        public static int touchCount => tapped ? 1 : 0;
-        public static Touch GetTouch(int index)
-        {
-            if (!tapped || index != 0) throw new ArgumentException("Index out of bounds.");
-            return new Touch { position = new Vector2(lastMouse.x, lastMouse.y), phase = TouchPhase.Began, fingerId = 0 };
-        }
     }
 }

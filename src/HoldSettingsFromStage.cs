@@ -54,6 +54,7 @@ public class HoldSettingsFromStage : MonoBehaviour {
 				// Chapter 0 opens the dojo live page rather than the stage list; other chapters,
 				// such as -1, leave the menu page as it is.
 				GameObject.FindWithTag("MainCamera").GetComponent<NinjaDojoMenu>().ninjaMenuState = DojoMenuState.DOJOLIVE;
+				GameObject.FindWithTag("MainCamera").GetComponent<NinjaDojoMenu>().SetDLBtn();
 			}
 
 			// Destroyed after one pass so the menu state is set only once and not every frame.

@@ -1247,7 +1247,7 @@ public class NinjaDojoMenu : MonoBehaviour
 		GUI.DrawTexture(previewRect, dojoLivePreviews[GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().STAGE - 1]);
 	}
 //-----------------------------------------
-	void SetDLBtn()
+	public void SetDLBtn()
 	{
 		// Maps the Dojo Live stage to the label used as the box title and for the leaderboard
 		// choice in DrawTopScoresBtn. Locked or unknown stages get "? ? ?".

@@ -244,15 +244,17 @@ public class PlayTests
 		using Driver d = new Driver();
 		d.Do("press START");
 		d.Do("press DOJO LIVE");
+		d.Do("press FALL");
 		d.Do("press PLAY");
 		d.Start();
-		HitUntilFinished(d, "Target(Clone)");
-		Assert.True(d.Shows("Texture", "lvlSummaryImgGold"));
+		for (int i = 0; i < 2; i++)
+			d.Tap(d.WaitFor("FallTarget(Clone)")[0]);
+		d.Do("wait 16");
+		Assert.True(d.Shows("Label", "FINISH") && d.Shows("Texture", "lvlSummaryImgGold"));
 
 		d.Do("press MENU");
 		d.Do("wait 0.1");
-		Assert.True(d.Shows("Texture", "dojoliveBG"));
-		string screen = d.Do("press TOP SCORES");
-		Assert.Matches("Log Leaderboard 876217: \\d+", screen);
+		Assert.True(d.Shows("Box", "FALL"));
+		Assert.Contains("Log Leaderboard 876247: 2", d.Do("press TOP SCORES"));
 	}
 }

@@ -384,7 +384,7 @@ public class ChainModeManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs once per frame for plain CHAIN stages, with phases handled in the order ENTER, then
+	/// Runs once per frame for plain CHAIN stages, with phases handled in the order READY, then
 	/// PLAY, then FINISH.
 	/// </summary>
 	void RunChainMode()
@@ -396,7 +396,7 @@ public class ChainModeManager : MonoBehaviour {
 		
 		if(phase_manager.stage_phase == StagePhase.READY)
 		{
-			// The best chain is cleared during ENTER so that a run scores only chains made inside
+			// The best chain is cleared during READY so that a run scores only chains made inside
 			// this stage.
 			target_manager.ResetMaxChain();
 		}

@@ -175,6 +175,9 @@ public class PlayTests
 	{
 		using Driver d = new Driver();
 		d.PlayStage(1, 6);
+		d.Do("wait 1.5");
+		d.Tap(d.Objects("MixTargetFollow")[0]);
+		Assert.True(d.Shows("Label", "00") && d.Shows("Label", "BAD: 0"));
 		Choose(d, "MixTargetFollow");
 		Assert.True(d.Shows("Label", "01") && d.Shows("Label", "BAD: 0"));
 		Choose(d, "MixTarget(Clone)");
@@ -213,6 +216,8 @@ public class PlayTests
 		float seconds = d.Mode<Stopwatch>().seconds;
 		d.Do("wait 2");
 		Assert.Equal(seconds, d.Mode<Stopwatch>().seconds);
+		d.Tap(d.Objects("Target(Clone)")[0]);
+		Assert.Equal(3, d.Objects("Target(Clone)").Count);
 
 		d.Do("back");
 		Assert.False(d.Shows("Label", "PAUSE"));
@@ -256,5 +261,21 @@ public class PlayTests
 		d.Do("wait 0.1");
 		Assert.True(d.Shows("Box", "FALL"));
 		Assert.Contains("Log Leaderboard 876247: 2", d.Do("press TOP SCORES"));
+	}
+
+	[Fact]
+	public void SavedBestsFollowEachModesRule()
+	{
+		using Driver d = new Driver();
+		MemoryManager memory = GameObject.FindWithTag("MemoryUtility").GetComponent<MemoryManager>();
+		memory.SaveScore(1, 2, MODE_TYPE.CHAIN, 5, 2);
+		memory.SaveScore(1, 2, MODE_TYPE.CHAIN, 3, 1);
+		Assert.Equal(5f, memory.GetScore(1, 2));
+		memory.SaveScore(1, 1, MODE_TYPE.SPEED, 12, 2);
+		memory.SaveScore(1, 1, MODE_TYPE.SPEED, 15, 1);
+		Assert.Equal(12f, memory.GetScore(1, 1));
+		memory.SaveScore(1, 1, MODE_TYPE.SPEED, 9, 3);
+		Assert.Equal(9f, memory.GetScore(1, 1));
+		Assert.Equal(5, PlayerPrefs.GetInt("PLAYER_SHURIKEN_TOTAL"));
 	}
 }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -83,7 +84,10 @@ public class GameHost
 			screen.AppendLine(record.Kind + " \"" + record.Text.Replace("\n", "\\n") + "\" at " + Format(record.Rect)
 				+ (record.Background == null ? "" : " on " + record.Background));
 		foreach ((GameObject obj, Vector3 point) in Host.Visible())
-			screen.AppendLine("Object " + obj.name + " at (" + Whole(point.x) + ", " + Whole(UnityEngine.Screen.height - point.y) + ")");
+			screen.AppendLine("Object " + obj.name + " at " + Point(obj.transform.position));
+		// The gizmo icons, as the editor's scene view shows them, on one line for each icon.
+		foreach (var icons in Host.Icons.GroupBy(icon => icon.Icon))
+			screen.AppendLine("Gizmo " + icons.Key + " at" + string.Concat(icons.Select(icon => " " + Point(icon.Position))));
 		Collapse(screen, "Sound ", Host.Sounds);
 		Collapse(screen, "Log ", Host.Logs);
 		return screen.ToString();
@@ -117,6 +121,13 @@ public class GameHost
 	static string Whole(float value)
 	{
 		return ((int)Math.Round(value)).ToString(CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>Where the main camera shows a world point, counted from the top left.</summary>
+	static string Point(Vector3 world)
+	{
+		Vector3 point = Camera.main.WorldToScreenPoint(world);
+		return "(" + Whole(point.x) + ", " + Whole(UnityEngine.Screen.height - point.y) + ")";
 	}
 
 	static string Format(Rect rect)

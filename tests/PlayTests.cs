@@ -25,6 +25,8 @@ public class PlayTests
 		d.PlayStage(1, 1);
 		Assert.Equal(3, d.Objects("Target(Clone)").Count);
 		Assert.True(d.Shows("Label", "00") && d.Shows("Label", "06"));
+		Assert.Contains("Gizmo SpawnPoint.png at (234, 136) (400, 136) (566, 136)", d.Screen);
+		Assert.Matches("Label \"\\d+\\.\\d\\d\" at \\(500, 50,", d.Screen);
 		HitUntilFinished(d, "Target(Clone)");
 
 		Assert.True(d.Shows("Texture", "lvlSummaryImgGold"));

@@ -10,7 +10,7 @@ using UnityEngine;
 
 public class GameHost
 {
-	const int framesAfterInput = 6;
+	const float settleSeconds = 0.2f;
 
 	/// <summary>Starts the game from the splash screen, with PlayerPrefs kept in the named file.</summary>
 	public GameHost(string prefsPath)
@@ -41,29 +41,27 @@ public class GameHost
 				if (button == null)
 					return "no button \"" + rest + "\" on the screen\n";
 				Host.Tap(button.Rect.x + button.Rect.width / 2, button.Rect.y + button.Rect.height / 2);
-				Frames(framesAfterInput);
 				break;
 			case "tap":
 				Host.Tap(Number(numbers, 0), Number(numbers, 1));
-				Frames(framesAfterInput);
 				break;
 			case "scroll":
 				Host.Drag(Number(numbers, 0), Number(numbers, 1), Number(numbers, 2));
-				Frames(framesAfterInput);
 				break;
 			case "back":
 				Host.Back();
-				Frames(framesAfterInput);
 				break;
 			case "wait":
 				Host.Run(Number(numbers, 0));
-				break;
+				return Screen();
 			case "screen":
 			case "quit":
-				break;
+				return Screen();
 			default:
 				return "commands: press LABEL | tap X Y | scroll X Y DY | back | wait SECONDS | screen | quit\n";
 		}
+		// An input is taken in the next frame; a few more let what it started show.
+		Host.Run(settleSeconds);
 		return Screen();
 	}
 
@@ -91,12 +89,6 @@ public class GameHost
 		Collapse(screen, "Sound ", Host.Sounds);
 		Collapse(screen, "Log ", Host.Logs);
 		return screen.ToString();
-	}
-
-	static void Frames(int count)
-	{
-		for (int i = 0; i < count && !Host.QuitRequested; i++)
-			Host.Frame();
 	}
 
 	/// <summary>Prints the lines and empties the list; a line repeated in a row is printed once with its count.</summary>

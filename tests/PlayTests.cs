@@ -132,7 +132,10 @@ public class PlayTests
 		Assert.True(d.Objects("FallTarget(Clone)")[0].y > start.y);
 		for (int i = 0; i < 4; i++)
 			d.Tap(d.WaitFor("FallTarget(Clone)")[0]);
-		d.Do("wait 16");
+		d.Do("wait 8");
+		Assert.Contains(Host.SceneObjects(), o => o.name == "FallTarget(Clone)");
+		Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "FallTarget(Clone)" && o.transform.position.y < -30.5f);
+		d.Do("wait 8");
 
 		Assert.True(d.Shows("Label", "FINISH") && d.Shows("Label", "4"));
 		Assert.True(d.Shows("Texture", "lvlSummaryImgSilver"));

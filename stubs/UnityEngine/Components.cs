@@ -49,7 +49,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool useGravity = true;
-        public bool isKinematic;
         public Vector3 velocity;
     }
 

@@ -117,7 +117,7 @@ namespace UnityEngine
             float dt = Time.deltaTime;
             foreach (var rb in AllComponents().OfType<Rigidbody>())
             {
-                if (rb.isKinematic || !Live(rb)) continue;
+                if (!Live(rb)) continue;
                 if (rb.useGravity) rb.velocity += Physics.gravity * dt;
                 rb.transform.position += rb.velocity * dt;
             }

@@ -82,10 +82,10 @@ public class GameHost
 			screen.AppendLine(record.Kind + " \"" + record.Text.Replace("\n", "\\n") + "\" at " + Format(record.Rect)
 				+ (record.Background == null ? "" : " on " + record.Background));
 		foreach ((GameObject obj, Vector3 point) in Host.Visible())
-			screen.AppendLine("Object " + obj.name + " at " + Point(obj.transform.position));
+			screen.AppendLine("Object " + obj.name + " at " + Point(point));
 		// The gizmo icons, as the editor's scene view shows them, on one line for each icon.
 		foreach (var icons in Host.Icons.GroupBy(icon => icon.Icon))
-			screen.AppendLine("Gizmo " + icons.Key + " at" + string.Concat(icons.Select(icon => " " + Point(icon.Position))));
+			screen.AppendLine("Gizmo " + icons.Key + " at" + string.Concat(icons.Select(icon => " " + Point(Camera.main.WorldToScreenPoint(icon.Position)))));
 		Collapse(screen, "Sound ", Host.Sounds);
 		Collapse(screen, "Log ", Host.Logs);
 		return screen.ToString();
@@ -115,11 +115,10 @@ public class GameHost
 		return ((int)Math.Round(value)).ToString(CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>Where the main camera shows a world point, counted from the top left.</summary>
-	static string Point(Vector3 world)
+	/// <summary>A screen point (y from the bottom, as the camera gives it) counted from the top left.</summary>
+	static string Point(Vector3 screen)
 	{
-		Vector3 point = Camera.main.WorldToScreenPoint(world);
-		return "(" + Whole(point.x) + ", " + Whole(UnityEngine.Screen.height - point.y) + ")";
+		return "(" + Whole(screen.x) + ", " + Whole(UnityEngine.Screen.height - screen.y) + ")";
 	}
 
 	static string Format(Rect rect)

@@ -62,12 +62,8 @@ public class ShurikenManager : MonoBehaviour
 		if(Physics.Raycast(ray, out hit))
 		{
 			landing = hit.point;
-			// The collider may sit on a child of the target, so its parents are checked too.
-			for(Transform t = hit.transform; t != null && target == null; t = t.parent)
-			{
-				if(target_manager.liveTargets.Contains(t))
-					target = t;
-			}
+			if(target_manager.liveTargets.Contains(hit.transform))
+				target = hit.transform;
 		}
 		
 		if(shurikenPrefab)

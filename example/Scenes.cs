@@ -127,7 +127,7 @@ public static class Scenes
 
 	/// <summary>
 	/// Sets each empty public asset field as the inspector would hold it: a blank texture, font or
-	/// material, a silent clip, a skin, the shared prefabs.
+	/// material, a silent clip at volume 1, a skin, the shared prefabs.
 	/// </summary>
 	static void Fill(Component component)
 	{
@@ -142,6 +142,7 @@ public static class Scenes
 			else if (field.FieldType == typeof(HoldSettingsFromStage)) value = settingsHolder.GetComponent<HoldSettingsFromStage>();
 			else if (field.Name == "shuriken") value = shuriken;
 			else if (field.Name == "targetEffect") value = targetBurst;
+			else if (field.Name.EndsWith("_Volume")) value = 1f;
 			if (value != null)
 				field.SetValue(component, value);
 		}

@@ -1,5 +1,5 @@
-// The host's part: made-up sample stage data, enough to reach every mode and variant from the menu.
-// Chapter 1 holds one stage per mode first, then the variants; chapters 2 and 3 a stage or two;
+// The host's part: made-up sample stage data for every stage the menu offers.
+// Each chapter's 50 stages take sixteen stage kinds in turn, one per mode first, then the variants;
 // dojo live 1-9 follows the order of the menu's labels; bonus 1-2 the two bonus modes.
 using UnityEngine;
 
@@ -33,31 +33,34 @@ public static class StageData
 		mixVt = Scenes.SpawnMap("MixVtMap", "SpawnMapMix", P(0, 7), P(0, 0), P(0, -7));
 		mixHzVt = Scenes.SpawnMap("MixHzVtMap", "SpawnMapMix", P(-6, 5), P(6, 5), P(-6, -5), P(6, -5));
 
-		GameObject chapter1 = Scenes.Prefab("CHAPTER1_SETTINGS", "ModeSettings");
-		Speed(chapter1, 1, 1, ObjectiveType_Speed.SPEED, grid);
-		Chain(chapter1, 1, 2, ObjectiveType_Chain.CHAIN, grid, 3);
-		Reflex(chapter1, 1, 3, ObjectiveType_Reflex.REFLEX, grid, plain);
-		Fall(chapter1, 1, 4);
-		Match(chapter1, 1, 5);
-		Mixup(chapter1, 1, 6, ObjectiveType_Mixup.MIXUP_HZ, mixHz);
-		Combo(chapter1, 1, 7);
-		Speed(chapter1, 1, 8, ObjectiveType_Speed.SPEED_MOVHZ, movingHz);
-		Speed(chapter1, 1, 9, ObjectiveType_Speed.SPEED_MOVVT, movingVt);
-		Chain(chapter1, 1, 10, ObjectiveType_Chain.CHAIN_MOVHZ, movingHz, 4);
-		Chain(chapter1, 1, 11, ObjectiveType_Chain.CHAIN_MOVVT, movingVt, 6);
-		Reflex(chapter1, 1, 12, ObjectiveType_Reflex.REFLEX_MOVING_HOR, movingHz, plain);
-		Reflex(chapter1, 1, 13, ObjectiveType_Reflex.REFLEX_MOVING_VERT, movingVt, plain);
-		Reflex(chapter1, 1, 14, ObjectiveType_Reflex.REFLEX_GB, grid, goodBad);
-		Mixup(chapter1, 1, 15, ObjectiveType_Mixup.MIXUP_VT, mixVt);
-		Mixup(chapter1, 1, 16, ObjectiveType_Mixup.MIXUP_HZVT, mixHzVt);
-
-		GameObject chapter2 = Scenes.Prefab("CHAPTER2_SETTINGS", "ModeSettings");
-		Speed(chapter2, 2, 1, ObjectiveType_Speed.SPEED, grid);
-		Chain(chapter2, 2, 2, ObjectiveType_Chain.CHAIN, grid, 3);
-
-		GameObject chapter3 = Scenes.Prefab("CHAPTER3_SETTINGS", "ModeSettings");
-		Reflex(chapter3, 3, 1, ObjectiveType_Reflex.REFLEX, grid, plain);
-		Match(chapter3, 3, 2);
+		// The sixteen stage kinds: one per mode first, then the variants. Each chapter's 50 stages take them in turn.
+		System.Action<GameObject, int, int>[] kinds =
+		{
+			(settings, chapter, stage) => Speed(settings, chapter, stage, ObjectiveType_Speed.SPEED, grid),
+			(settings, chapter, stage) => Chain(settings, chapter, stage, ObjectiveType_Chain.CHAIN, grid, 3),
+			(settings, chapter, stage) => Reflex(settings, chapter, stage, ObjectiveType_Reflex.REFLEX, grid, plain),
+			Fall,
+			Match,
+			(settings, chapter, stage) => Mixup(settings, chapter, stage, ObjectiveType_Mixup.MIXUP_HZ, mixHz),
+			Combo,
+			(settings, chapter, stage) => Speed(settings, chapter, stage, ObjectiveType_Speed.SPEED_MOVHZ, movingHz),
+			(settings, chapter, stage) => Speed(settings, chapter, stage, ObjectiveType_Speed.SPEED_MOVVT, movingVt),
+			(settings, chapter, stage) => Chain(settings, chapter, stage, ObjectiveType_Chain.CHAIN_MOVHZ, movingHz, 4),
+			(settings, chapter, stage) => Chain(settings, chapter, stage, ObjectiveType_Chain.CHAIN_MOVVT, movingVt, 6),
+			(settings, chapter, stage) => Reflex(settings, chapter, stage, ObjectiveType_Reflex.REFLEX_MOVING_HOR, movingHz, plain),
+			(settings, chapter, stage) => Reflex(settings, chapter, stage, ObjectiveType_Reflex.REFLEX_MOVING_VERT, movingVt, plain),
+			(settings, chapter, stage) => Reflex(settings, chapter, stage, ObjectiveType_Reflex.REFLEX_GB, grid, goodBad),
+			(settings, chapter, stage) => Mixup(settings, chapter, stage, ObjectiveType_Mixup.MIXUP_VT, mixVt),
+			(settings, chapter, stage) => Mixup(settings, chapter, stage, ObjectiveType_Mixup.MIXUP_HZVT, mixHzVt),
+		};
+		Transform[] chapters = new Transform[3];
+		for (int chapter = 1; chapter <= chapters.Length; chapter++)
+		{
+			GameObject settings = Scenes.Prefab("CHAPTER" + chapter + "_SETTINGS", "ModeSettings");
+			for (int stage = 1; stage <= 50; stage++)
+				kinds[(stage - 1) % kinds.Length](settings, chapter, stage);
+			chapters[chapter - 1] = settings.transform;
+		}
 
 		GameObject dojoLive = Scenes.Prefab("DOJOLIVE_SETTINGS", "ModeSettings");
 		Speed(dojoLive, 0, 1, ObjectiveType_Speed.SPEED, grid);
@@ -74,7 +77,7 @@ public static class StageData
 		IndTarget(bonus, -1, 1);
 		Float(bonus, -1, 2);
 
-		return new[] { chapter1.transform, chapter2.transform, chapter3.transform, dojoLive.transform, bonus.transform };
+		return new[] { chapters[0], chapters[1], chapters[2], dojoLive.transform, bonus.transform };
 	}
 
 	static Vector2 P(float x, float y)

@@ -603,6 +603,7 @@ public class NinjaDojoMenu : MonoBehaviour
 			ninjaMenuState = DojoMenuState.DOJOLIVE;
 			// Chapter 0 selects Dojo Live; stage 1 is its first entry, SPEED.
 			GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().SetGame(0, 1);
+			SetDLBtn();
 		}
 	}
 //-------------------------------------------------------------------

@@ -62,12 +62,18 @@ public sealed class Driver : IDisposable
 	/// <summary>From the home screen into a stage's PLAY phase; the stage before it is opened first.</summary>
 	public void PlayStage(int chapter, int stage)
 	{
+		OpenStage(chapter, stage);
+		Start();
+	}
+
+	/// <summary>From the home screen to a stage's READY screen; the stage before it is opened first.</summary>
+	public void OpenStage(int chapter, int stage)
+	{
 		PlayerPrefs.SetInt("CH" + chapter + "_STG" + (stage - 1) + "_pShurCount", 1);
 		StageList(chapter);
 		Do("scroll 600 200 " + (stage - 1) * 56);
 		Do("press " + chapter + "-" + stage);
 		Do("press PLAY");
-		Start();
 	}
 
 	/// <summary>START on the READY screen, then the countdown and GO!.</summary>

@@ -80,8 +80,8 @@ public class MenuTests
 
 		string[] clips = { "kungfu1_Clip", "kungfu2_Clip", "kungfu3_Clip", "goldShuriken_Clip", "throwHit_Clip", "horseNay_Clip" };
 		for (int i = 0; i < clips.Length; i++)
-			Assert.Contains("Sound " + clips[i], d.Do("press " + (i + 1)));
-		Assert.Contains("Sound gong_Clip", d.Do("press GONG"));
+			Assert.Contains("Sound " + clips[i] + " at volume 1", d.Do("press " + (i + 1)));
+		Assert.Contains("Sound gong_Clip at volume 1", d.Do("press GONG"));
 
 		d.Do("back");
 		Assert.True(music.isPlaying);
@@ -154,12 +154,25 @@ public class MenuTests
 		d.Do("press 1-2");
 		Assert.True(d.Shows("Box", "CHAIN") && d.Shows("Label", "= 8"));
 		Assert.Contains("Button \"1-2\" at (470, 91, 230 x 50) on svBtnHLTexture", d.Screen);
+		for (int stage = 2; stage <= 6; stage++)
+			PlayerPrefs.SetInt("CH1_STG" + stage + "_pShurCount", 1);
+		d.Do("press 1-7");
+		Assert.True(d.Shows("Box", "COMBO"));
 		d.Do("scroll 600 200 3000");
 		Assert.True(d.Shows("Button", "1-50"));
 
 		d.Do("press PLAY");
 		Assert.Equal("GameMode", Application.loadedLevelName);
-		Assert.True(d.Shows("Label", "CHAIN") && d.Shows("Button", "START"));
+		Assert.True(d.Shows("Label", "COMBO") && d.Shows("Button", "START"));
+
+		// Every stage the lists offer has its data.
+		foreach ((int chapter, int stage) in new[] { (1, 17), (1, 50), (2, 3), (3, 50) })
+		{
+			using Driver past = new Driver();
+			PlayerPrefs.SetInt("PLAYER_SHURIKEN_TOTAL", 200);
+			past.OpenStage(chapter, stage);
+			Assert.True(past.Shows("Label", "Stage " + chapter + "-" + stage) && past.Shows("Button", "START"));
+		}
 	}
 
 	[Fact]
@@ -174,6 +187,10 @@ public class MenuTests
 		Assert.True(d.Shows("Box", "FALL"));
 		Assert.Contains("Log Leaderboard 876247: no scores", d.Do("press TOP SCORES"));
 		Assert.Contains("Log Dashboard:", d.Do("tap 87 417"));
+		d.Do("back");
+		d.Do("press DOJO LIVE");
+		Assert.True(d.Shows("Box", "SPEED"));
+		Assert.Contains("Log Leaderboard 876217: no scores", d.Do("press TOP SCORES"));
 
 		PlayerPrefs.SetInt("PLAYER_SHURIKEN_TOTAL", 200);
 		d.Do("scroll 600 200 200");

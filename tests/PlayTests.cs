@@ -232,6 +232,11 @@ public class PlayTests
 		d.Do("back");
 		d.Do("press HELP");
 		Assert.True(d.Shows("Texture", "tutorial2"));
+		d.Do("back");
+		Assert.False(d.Shows("Texture", "tutorial2"));
+		Assert.True(d.Shows("Label", "PAUSE"));
+		d.Do("back");
+		Assert.False(d.Shows("Label", "PAUSE"));
 	}
 
 	[Fact]

@@ -119,7 +119,7 @@ namespace UnityEngine
         {
             playing = false; playTime = 0;
             if (clip == null) return;
-            Host.Sounds.Add(clip.name);
+            Host.Sounds.Add(FormattableString.Invariant($"{clip.name} at volume {volume}"));
             playing = clip.length > 0;
         }
         public void Pause() => playing = false;

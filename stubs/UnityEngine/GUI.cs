@@ -56,14 +56,18 @@ namespace UnityEngine
             records = new List<Host.GUIRecord>(); clickPending = dragPending = false;
         }
 
-        // Maps a rect to the screen; false when it lies wholly outside the current scroll view.
+        // Maps a rect to the screen, cut to the part the current scroll view shows; false when none shows.
         static bool Place(Rect r, out Rect screen)
         {
             screen = r;
             if (views.Count == 0) return true;
             var v = views.Peek();
             screen = new Rect(r.x + v.offset.x, r.y + v.offset.y, r.width, r.height);
-            return v.position.Overlaps(screen);
+            if (!v.position.Overlaps(screen)) return false;
+            float xMin = Mathf.Max(screen.xMin, v.position.xMin), yMin = Mathf.Max(screen.yMin, v.position.yMin);
+            float xMax = System.Math.Min(screen.xMax, v.position.xMax), yMax = System.Math.Min(screen.yMax, v.position.yMax);
+            screen = new Rect(xMin, yMin, xMax - xMin, yMax - yMin);
+            return true;
         }
 
         static void Record(string kind, string text, Rect r)
@@ -77,7 +81,6 @@ namespace UnityEngine
             Texture2D background = skin.button.normal.background;
             records.Add(new Host.GUIRecord("Button", text ?? "", s, background == null ? null : background.name));
             if (!clickPending || !s.Contains(clickPoint)) return false;
-            if (views.Count > 0 && !views.Peek().position.Contains(clickPoint)) return false;
             clickPending = false;
             return true;
         }

@@ -109,8 +109,8 @@ namespace UnityEngine
             }
             if (pendingLoad != null) { string n = pendingLoad; pendingLoad = null; LoadScene(n); }
 
-            // (2) Update.
-            foreach (var c in AllComponents().Where(c => c is MonoBehaviour && c.started))
+            // (2) Update, newest objects first, as Find prefers the newest.
+            foreach (var c in AllComponents().Where(c => c is MonoBehaviour && c.started).Reverse())
                 if (LiveEnabled(c)) Call(c, "Update");
 
             // (3) Physics.

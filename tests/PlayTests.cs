@@ -100,6 +100,25 @@ public class PlayTests
 		Assert.True(d.Shows("Label", "FINISH"));
 		Assert.True(d.Shows("Texture", "lvlSummaryImgGold"));
 		Assert.InRange(PlayerPrefs.GetFloat("CH1_STG3_pScore"), 0.1f, 1.5f);
+
+		// A last hit on a target under a FINISH button (MENU, RETRY, NEXT at x 25-145) ends the stage and presses none of them.
+		using Driver moving = new Driver();
+		moving.PlayStage(1, 13);
+		for (int tries = 0; ; tries++)
+		{
+			moving.Tap(moving.WaitFor("Target(Clone)")[0]);
+			moving.Tap(moving.WaitFor("Target(Clone)")[0]);
+			Vector2 last = moving.WaitFor("Target(Clone)")[0];
+			moving.Tap(last);
+			Assert.True(moving.Shows("Label", "FINISH") && moving.Shows("Button", "MENU") && moving.Shows("Button", "RETRY") && moving.Shows("Button", "NEXT"));
+			if (last.x < 145 && (last.y - 25) % 150 < 120)
+				break;
+			Assert.True(tries < 10);
+			moving.Do("press RETRY");
+			moving.Start();
+		}
+		moving.Do("press NEXT");
+		Assert.True(moving.Shows("Label", "Stage 1-14"));
 	}
 
 	[Fact]

@@ -109,8 +109,8 @@ namespace UnityEngine
             }
             if (pendingLoad != null) { string n = pendingLoad; pendingLoad = null; LoadScene(n); }
 
-            // (2) Update, newest objects first, as Find prefers the newest.
-            foreach (var c in AllComponents().Where(c => c is MonoBehaviour && c.started).Reverse())
+            // (2) Update, newest objects first, as Find prefers the newest; each object's components in the order they were added.
+            foreach (var c in SceneObjects().Reverse().SelectMany(g => g.components).Where(c => c is MonoBehaviour && c.started).ToList())
                 if (LiveEnabled(c)) Call(c, "Update");
 
             // (3) Physics.

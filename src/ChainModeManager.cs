@@ -135,9 +135,9 @@ public class ChainModeManager : MonoBehaviour {
 				RunChain_Moving_Vert();
 			}
 			
-			// This is checked after the mode step on purpose, so the frame that sets FINISH is
-			// moved on to ENDLEVEL in the same Update.
-			if(levelFinished)
+			// This is checked after the mode step, which counts the finish delay down, so FINISH
+			// stays on screen for endLevelDelay seconds before ENDLEVEL.
+			if(levelFinished && endLevelDelay <= 0)
 			{
 				phase_manager.stage_phase = StagePhase.ENDLEVEL;
 			}

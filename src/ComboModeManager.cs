@@ -116,12 +116,12 @@ public class ComboModeManager : MonoBehaviour {
 		else
 		{
 			// Change UI of ModeGameController accordingly
-			if(currentGT == GameType.SEQ_UP && !levelFinished)
+			if(currentGT == GameType.SEQ_UP)
 			{
 				RunComboMode1();
 			}
 			
-			if(levelFinished)
+			if(levelFinished && endLevelDelay <= 0)
 			{
 				phase_manager.stage_phase = StagePhase.ENDLEVEL;
 			}
@@ -387,8 +387,8 @@ public class ComboModeManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Formats the time as m:ss.ss using the packed playerTime. For seconds under 10 it adds a
-	/// leading zero, so 105.2 shows as 1:05.20 and 7.3 shows as 0:07.30.
+	/// Formats the time as m:ss.ss from the stopwatch. For seconds under 10 it adds a leading
+	/// zero, so 105.2 shows as 1:05.20, 205.2 as 2:05.20 and 7.3 as 0:07.30.
 	/// </summary>
 	void SetScoreText()
 	{
@@ -396,20 +396,20 @@ public class ComboModeManager : MonoBehaviour {
 		{
 			if(playerTime > 110)
 			{
-				phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("f2");
+				phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("00.00");
 			}
 			else
 			{
-				phase_manager.score = stop_watch.minutes + ":0" + stop_watch.seconds.ToString("f2");
+				phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("00.00");
 			}
 		}
 		else if(playerTime > 10)
 		{
-			phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("f2");
+			phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("00.00");
 		}
 		else
 		{
-			phase_manager.score = stop_watch.minutes + ":0" + stop_watch.seconds.ToString("f2");
+			phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("00.00");
 		}
 	}
 }

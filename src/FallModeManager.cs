@@ -129,7 +129,7 @@ public class FallModeManager : MonoBehaviour {
 				RunFallMode();
 			}
 			
-			if(levelFinished)
+			if(levelFinished && endLevelDelay <= 0)
 			{
 				phase_manager.stage_phase= StagePhase.ENDLEVEL;
 			}	

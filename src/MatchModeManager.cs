@@ -128,7 +128,7 @@ public class MatchModeManager : MonoBehaviour {
 				RunMatchingMode();
 			}
 			
-			if(levelFinished)
+			if(levelFinished && endLevelDelay <= 0)
 			{
 				phase_manager.stage_phase= StagePhase.ENDLEVEL;
 			}
@@ -360,11 +360,11 @@ public class MatchModeManager : MonoBehaviour {
 		{
 			if(playerTime>110)
 			{
-				phase_manager.score = "1:"+(playerTime-100).ToString("f2");
+				phase_manager.score = Mathf.Floor(playerTime/100)+":"+(playerTime%100).ToString("00.00");
 			}
 			else
 			{
-				phase_manager.score = "1:0"+(playerTime-100).ToString("f2");	
+				phase_manager.score = Mathf.Floor(playerTime/100)+":"+(playerTime%100).ToString("00.00");	
 			}
 		}
 		else if(playerTime>10)
@@ -373,7 +373,7 @@ public class MatchModeManager : MonoBehaviour {
 		}
 		else
 		{
-			phase_manager.score = "0:0"+playerTime.ToString("f2");
+			phase_manager.score = "0:"+playerTime.ToString("00.00");
 		}
 	}
 }

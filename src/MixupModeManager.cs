@@ -123,9 +123,9 @@ public class MixupModeManager : MonoBehaviour {
 			if (currentGT == GameType.MIXUP_HZ || currentGT == GameType.MIXUP_VT || currentGT == GameType.MIXUP_HZVT) {
 				RunMixupMode();
 			}
-			// Keeps forcing ENDLEVEL on every later frame, so this overrides any phase change made
-			// elsewhere after the finish.
-			if (levelFinished == true) {
+			// Once the finish delay has run out, keeps forcing ENDLEVEL on every later frame, so this
+			// overrides any phase change made elsewhere after that.
+			if (levelFinished == true && endLevelDelay <= 0) {
 				phase_manager.stage_phase = StagePhase.ENDLEVEL;
 			}
 		}

@@ -42,11 +42,11 @@ public class MovingTargetBehavior_Horizontal : MonoBehaviour
                 float distanceToTarget = Vector3.Distance(currentDestination, transform.position);
                 NEEDtoSEEDISTANCE = distanceToTarget;
 
-                // Slows by 1% per frame, so the easing depends on frame rate: at 60 fps speed 12
-                // drops to about 6.6 after one second.
+                // Slows by 1% per sixtieth of a second at any frame rate, so speed 12 drops to
+                // about 6.6 after one second.
                 if (distanceToTarget < 5 && distanceToTarget > 1)
                 {
-                    speed = speed * 0.99f;
+                    speed = speed * Mathf.Pow(0.99f, 60f * Time.deltaTime);
 
                     if (speed < 0.5f)
                         speed = 0.5f;
@@ -72,7 +72,7 @@ public class MovingTargetBehavior_Horizontal : MonoBehaviour
 
                 if (distanceToTarget < 5 && distanceToTarget > 1)
                 {
-                    speed = speed * 0.99f;
+                    speed = speed * Mathf.Pow(0.99f, 60f * Time.deltaTime);
 
                     if (speed < 0.5f)
                         speed = 0.5f;

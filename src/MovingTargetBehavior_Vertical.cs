@@ -41,7 +41,7 @@ public class MovingTargetBehavior_Vertical : MonoBehaviour
                 // Easing starts at 4 units when moving down but at 5 units when moving up.
                 if (distanceToTarget < 4 && distanceToTarget > 1)
                 {
-                    speed = speed * 0.99f;
+                    speed = speed * Mathf.Pow(0.99f, 60f * Time.deltaTime);
                     // The 0.5 floor keeps the object from stalling before it comes within 1 unit.
                     if (speed < 0.5f)
                         speed = 0.5f;
@@ -66,7 +66,7 @@ public class MovingTargetBehavior_Vertical : MonoBehaviour
 
                 if (distanceToTarget < 5 && distanceToTarget > 1)
                 {
-                    speed = speed * 0.99f;
+                    speed = speed * Mathf.Pow(0.99f, 60f * Time.deltaTime);
 
                     if (speed < 0.5f)
                         speed = 0.5f;

@@ -617,16 +617,16 @@ public class NinjaDojoMenu : MonoBehaviour
 		if(creditsTimer > 0)
 		{
 			GUI.DrawTexture(FormatRect(creditsImgRect), creditsImg);
-			if(creditsBtnRect.x > -Screen.width)
+			if(creditsImgRect.x > -Screen.width)
 				{
 					// The slide and the timer step by the same Time.deltaTime in the same call, so
-					// the strip moves 50 units per timer second. Over 40 s it travels 2000 units,
-					// from x = 800 to x = -1200.
+					// the strip moves 50 units per timer second, from x = 800 until it stops at
+					// x = -Screen.width.
 					creditsImgRect.x -= creditsSlideSpeed * (1 * Time.deltaTime);
 				}
 				else
 				{
-					creditsBtnRect.x = -Screen.width;
+					creditsImgRect.x = -Screen.width;
 				}
 				
 				

@@ -101,7 +101,7 @@ public class PhaseManager : MonoBehaviour
         phaseAudioSource = gameObject.GetComponent<AudioSource>();
         
         //prevent device from sleeping due to inactivity
-        Screen.sleepTimeout = 0;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     void Update()
@@ -914,7 +914,7 @@ public class PhaseManager : MonoBehaviour
 
                 gameHUDRect = new Rect(0f, 0f, Screen.width * 0.2f, Screen.height);
                 //draw stage for pause gui
-                GUI.DrawTexture(FormatRect(new Rect(0f, 0f, Screen.width, Screen.height)), pauseBGImg);
+                GUI.DrawTexture(FormatRect(pauseBGRect), pauseBGImg);
 
                 //resumemsg
                 PhaseGUISkin.label.font = phaseManagerFont;

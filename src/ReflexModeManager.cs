@@ -113,9 +113,9 @@ public class ReflexModeManager : MonoBehaviour
 		else if(currentGT == GameType.REFLEX_GB || currentGT == GameType.REFLEX_MOVING_HOR_GB || currentGT == GameType.REFLEX_MOVING_VERT_GB)
 			RunReflexGBMode();	
 		
-		// Reasserted every frame after the finish, so ENDLEVEL wins over any phase set earlier in
-		// the same frame.
-		if(levelFinished)
+		// Reasserted every frame once the finish delay has run out, so ENDLEVEL wins over any phase
+		// set earlier in the same frame.
+		if(levelFinished && endLevelDelay <= 0)
 			phase_manager.stage_phase = StagePhase.ENDLEVEL;
 	}
 	
@@ -567,21 +567,20 @@ public class ReflexModeManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Turns the packed time back into m:ss.ff, assuming less than two minutes. For example 107.25
-	/// becomes "1:07.25" and 8.5 becomes "0:08.50".
+	/// Turns the packed time back into m:ss.ff. For example 107.25 becomes "1:07.25", 205.5
+	/// becomes "2:05.50" and 8.5 becomes "0:08.50".
 	/// </summary>
 	void SetScoreText (){
 		if(playerTime > 100){
-			// At exactly 110 the remainder is 10.00, so the zero-padding branch gives "1:010.00";
-			// likewise exactly 10 gives "0:010.00".
+			// The seconds always show two digits, so exactly 110 gives "1:10.00".
 			if(playerTime > 110)
-				phase_manager.score = "1:" + (playerTime - 100).ToString("f2");
+				phase_manager.score = Mathf.Floor(playerTime / 100) + ":" + (playerTime % 100).ToString("00.00");
 			else
-				phase_manager.score = "1:0" + (playerTime - 100).ToString("f2");
+				phase_manager.score = Mathf.Floor(playerTime / 100) + ":" + (playerTime % 100).ToString("00.00");
 		}else if (playerTime > 10){
 			phase_manager.score = "0:" + (playerTime).ToString("f2");
 		}else
-			phase_manager.score = "0:0" + (playerTime).ToString("f2");
+			phase_manager.score = "0:" + (playerTime).ToString("00.00");
 		
 	}	
 }

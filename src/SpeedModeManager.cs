@@ -136,21 +136,21 @@ public class SpeedModeManager : MonoBehaviour {
         else
         {
             //RUN THE GAME
-            if (currentGT == GameType.SPEED && !levelFinished)
+            if (currentGT == GameType.SPEED)
             {
                 this.RunSpeedMode();
             }
-            else if (currentGT == GameType.SPEED_MOVING_HOR && !levelFinished)
+            else if (currentGT == GameType.SPEED_MOVING_HOR)
             {
                 this.RunSpeed_Moving_Horz();
             }
-            else if(currentGT == GameType.SPEED_MOVING_VERT && !levelFinished)
+            else if(currentGT == GameType.SPEED_MOVING_VERT)
             {
                 this.RunSpeed_Moving_Vert();
             }
 
             //FINISH LVL STUFF
-            if (levelFinished)
+            if (levelFinished && endLevelDelay <= 0)
             {
                 //INITIATE END LVL SEQUENCE
                 phase_manager.stage_phase = StagePhase.ENDLEVEL;
@@ -482,9 +482,8 @@ public class SpeedModeManager : MonoBehaviour {
 
         if(phase_manager.stage_phase == StagePhase.FINISH)
         {
-            // Counts the delay down in real seconds once the level is finished. Update stops
-            // calling this method after levelFinished is set, so the count only advances on the
-            // frame the goal is reached.
+            // Counts the delay down in real seconds once the level is finished; Update moves on
+            // to ENDLEVEL when it reaches zero.
             if (endLevelDelay > 0)
             {
                 endLevelDelay -= 1.0f * Time.deltaTime;
@@ -679,8 +678,8 @@ public class SpeedModeManager : MonoBehaviour {
 
     private void SetScoreText()
     {
-        // playerTime above 100 means at least one minute in the packed form. Between 100 and 110
-        // the seconds part is under 10, so a zero is put in front, e.g. 103.25 shows as 1:03.25.
+        // playerTime above 100 means at least one minute in the packed form. The seconds always
+        // show two digits, e.g. 103.25 shows as 1:03.25 and 205.5 as 2:05.50.
         if(playerTime > 100)
         {
             if (playerTime > 110)
@@ -688,20 +687,20 @@ public class SpeedModeManager : MonoBehaviour {
                 // The minutes and seconds come straight from the stopwatch, not from playerTime.
                 // The text can therefore differ from the saved value in modes that did not pack
                 // it.
-                phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("f2");
+                phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("00.00");
             }
             else
             {
-                phase_manager.score = stop_watch.minutes + ":0" + stop_watch.seconds.ToString("f2");
+                phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("00.00");
             }
         }
         else if(playerTime > 10)
         {
-            phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("f2");
+            phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("00.00");
         }
         else
         {
-            phase_manager.score = stop_watch.minutes + ":0" + stop_watch.seconds.ToString("f2");
+            phase_manager.score = stop_watch.minutes + ":" + stop_watch.seconds.ToString("00.00");
         }
     }
 }

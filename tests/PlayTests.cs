@@ -16,6 +16,10 @@ public class PlayTests
 				d.Do("wait 0.1");
 		}
 		Assert.True(d.Shows("Label", "FINISH"));
+		// FINISH stays alone on screen for the two-second finish delay, then the summary and its buttons follow.
+		Assert.False(d.Shows("Button", "MENU"));
+		d.Do("wait 2.1");
+		Assert.True(d.Shows("Button", "MENU"));
 	}
 
 	[Fact]
@@ -76,7 +80,7 @@ public class PlayTests
 		d.Do("tap 400 470");
 		Assert.True(d.Shows("Label", "00") && d.Shows("Label", "03") && d.Shows("Label", "BEST"));
 		d.Tap(d.WaitFor("Target(Clone)")[0]);
-		d.Do("wait 20");
+		HitUntilFinished(d);
 
 		Assert.True(d.Shows("Label", "FINISH") && d.Shows("Label", "3"));
 		Assert.True(d.Shows("Texture", "lvlSummaryImgBronze"));
@@ -97,7 +101,7 @@ public class PlayTests
 				Assert.Empty(d.Objects("Target(Clone)"));
 		}
 
-		Assert.True(d.Shows("Label", "FINISH"));
+		HitUntilFinished(d);
 		Assert.True(d.Shows("Texture", "lvlSummaryImgGold"));
 		Assert.InRange(PlayerPrefs.GetFloat("CH1_STG3_pScore"), 0.1f, 1.5f);
 
@@ -110,7 +114,8 @@ public class PlayTests
 			moving.Tap(moving.WaitFor("Target(Clone)")[0]);
 			Vector2 last = moving.WaitFor("Target(Clone)")[0];
 			moving.Tap(last);
-			Assert.True(moving.Shows("Label", "FINISH") && moving.Shows("Button", "MENU") && moving.Shows("Button", "RETRY") && moving.Shows("Button", "NEXT"));
+			HitUntilFinished(moving);
+			Assert.True(moving.Shows("Button", "MENU") && moving.Shows("Button", "RETRY") && moving.Shows("Button", "NEXT"));
 			if (last.x < 145 && (last.y - 25) % 150 < 120)
 				break;
 			Assert.True(tries < 10);
@@ -154,7 +159,7 @@ public class PlayTests
 		d.Do("wait 8");
 		Assert.Contains(Host.SceneObjects(), o => o.name == "FallTarget(Clone)");
 		Assert.DoesNotContain(Host.SceneObjects(), o => o.name == "FallTarget(Clone)" && o.transform.position.y < -30.5f);
-		d.Do("wait 8");
+		HitUntilFinished(d);
 
 		Assert.True(d.Shows("Label", "FINISH") && d.Shows("Label", "4"));
 		Assert.True(d.Shows("Texture", "lvlSummaryImgSilver"));
@@ -182,7 +187,7 @@ public class PlayTests
 			d.Tap(pair[1]);
 			d.Do("wait 0.5");
 		}
-		Assert.True(d.Shows("Label", "FINISH"));
+		HitUntilFinished(d);
 		Assert.True(d.Shows("Texture", "lvlSummaryImgGold"));
 		Assert.Equal(3, PlayerPrefs.GetInt("CH1_STG5_pShurCount"));
 	}
@@ -207,9 +212,7 @@ public class PlayTests
 		Choose(d, "MixTarget(Clone)");
 		Assert.True(d.Shows("Label", "BAD: 1"));
 		Choose(d, "MixTarget(Clone)");
-		d.Do("wait 0.1");
-
-		Assert.True(d.Shows("Label", "FINISH"));
+		HitUntilFinished(d);
 		Assert.True(d.Shows("Texture", "lvlSummaryImgBronze"));
 		Assert.Equal(1f, PlayerPrefs.GetFloat("CH1_STG6_pScore"));
 	}
@@ -225,7 +228,7 @@ public class PlayTests
 			foreach (string number in new[] { "Target1(Clone)", "Target2(Clone)", "Target3(Clone)" })
 				d.Tap(d.WaitFor(number)[0]);
 
-		Assert.True(d.Shows("Label", "FINISH"));
+		HitUntilFinished(d);
 		Assert.Equal(3, PlayerPrefs.GetInt("CH1_STG7_pShurCount"));
 	}
 
@@ -283,8 +286,8 @@ public class PlayTests
 		d.Start();
 		for (int i = 0; i < 2; i++)
 			d.Tap(d.WaitFor("FallTarget(Clone)")[0]);
-		d.Do("wait 16");
-		Assert.True(d.Shows("Label", "FINISH") && d.Shows("Texture", "lvlSummaryImgGold"));
+		HitUntilFinished(d);
+		Assert.True(d.Shows("Texture", "lvlSummaryImgGold"));
 
 		d.Do("press MENU");
 		d.Do("wait 0.1");

@@ -26,7 +26,7 @@ public class ChainModeManager : MonoBehaviour {
 	
 	public GUISkin modeGUISkin;
 	
-	// Phase?s Manager Module:
+	// Phase's Manager Module:
 	private PhaseManager phase_manager;
 	public GUISkin phaseSkin;	// refers to (GUI Style Preset | Mode_ButtonMsgStyle)
 	public Font phaseFont;	// to be refered as fontX in the PhasesModule.cs
@@ -312,7 +312,7 @@ public class ChainModeManager : MonoBehaviour {
 	/// </summary>
 	void InitComponents()
 	{
-		// Phase?s Manager Module:
+		// Phase's Manager Module:
 		if(!phase_manager)
 		{
 			phase_manager = gameObject.AddComponent<PhaseManager>();
@@ -346,7 +346,7 @@ public class ChainModeManager : MonoBehaviour {
 			phase_manager.finishTickSnd = finishTickSnd;
 			phase_manager.goldAchSound = goldAchSound;
 		}
-		// END ------ Phase?s Manager Module ------
+		// END ------ Phase's Manager Module ------
 		
 		// Stopwatch Module:
 		if(!stop_watch)
@@ -410,14 +410,14 @@ public class ChainModeManager : MonoBehaviour {
 				endLevelDelay = maxEndLevelDelay;
 			}
 			
-			// Start? timer
+			// Start timer
 			if(!stop_watch.IsTimerOn() && !stop_watch.TimeExpired())
 			{
 				stop_watch.StartTimer();
 			}
 			
 			
-			// Make sure the player? can throw their shurikens:
+			// Make sure the player can throw their shurikens:
 			if(!shuriken_manager.IsFiringActive())
 			{
 				shuriken_manager.ActivateFiring();
@@ -452,7 +452,7 @@ public class ChainModeManager : MonoBehaviour {
 			
 		}
 		
-		// Delays EndLevel screen until the prompt bar? victory message has time to show;
+		// Delays EndLevel screen until the prompt bar's victory message has time to show;
 		if(phase_manager.stage_phase == StagePhase.FINISH && endLevelDelay > 0)
 		{
 			endLevelDelay -= 1 * Time.deltaTime;
@@ -480,14 +480,14 @@ public class ChainModeManager : MonoBehaviour {
 				endLevelDelay = maxEndLevelDelay;
 			}
 			
-			// Start? timer
+			// Start timer
 			if(!stop_watch.IsTimerOn() && !stop_watch.TimeExpired())
 			{
 				stop_watch.StartTimer();
 			}
 			
 			
-			// Make sure the player? can throw their shurikens:
+			// Make sure the player can throw their shurikens:
 			if(!shuriken_manager.IsFiringActive())
 			{
 				shuriken_manager.ActivateFiring();
@@ -524,7 +524,7 @@ public class ChainModeManager : MonoBehaviour {
 			
 		}
 		
-		// Delays EndLevel screen until the prompt bar? victory message has time to show;
+		// Delays EndLevel screen until the prompt bar's victory message has time to show;
 		if(phase_manager.stage_phase == StagePhase.FINISH && endLevelDelay > 0)
 		{
 			endLevelDelay -= 1 * Time.deltaTime;
@@ -550,14 +550,14 @@ public class ChainModeManager : MonoBehaviour {
 				endLevelDelay = maxEndLevelDelay;
 			}
 			
-			// Start? timer
+			// Start timer
 			if(!stop_watch.IsTimerOn() && !stop_watch.TimeExpired())
 			{
 				stop_watch.StartTimer();
 			}
 			
 			
-			// Make sure the player? can throw their shurikens:
+			// Make sure the player can throw their shurikens:
 			if(!shuriken_manager.IsFiringActive())
 			{
 				shuriken_manager.ActivateFiring();
@@ -607,7 +607,7 @@ public class ChainModeManager : MonoBehaviour {
 			
 		}
 		
-		// Delays EndLevel screen until the prompt bar? victory message has time to show;
+		// Delays EndLevel screen until the prompt bar's victory message has time to show;
 		if(phase_manager.stage_phase == StagePhase.FINISH && endLevelDelay > 0)
 		{
 			endLevelDelay -= 1 * Time.deltaTime;

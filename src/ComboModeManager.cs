@@ -26,7 +26,7 @@ public class ComboModeManager : MonoBehaviour {
 	
 	public GUISkin modeGUISkin;
 	
-	// Phase?s Manager Module:
+	// Phase's Manager Module:
 	private PhaseManager phase_manager;
 	public GUISkin phaseSkin;	// refers to (GUI Style Preset | Mode_ButtonMsgStyle)
 	public Font phaseFont;	// to be refered as fontX in the PhasesModule.cs
@@ -176,7 +176,7 @@ public class ComboModeManager : MonoBehaviour {
 				background.renderer.material = gameBackground;
 			}
 			
-			// Reset on every load; nothing shown reads it.
+			// Reset on every load; TargetManager takes only the target with this number.
 			targetNumToHit = 1;
 			
 			stop_watch.watch_type = WatchType.STOPWATCH;
@@ -199,7 +199,7 @@ public class ComboModeManager : MonoBehaviour {
 	
 	void InitComponents()
 	{
-		// Phase?s Manager Module:
+		// Phase's Manager Module:
 		if(!phase_manager)
 		{
 			phase_manager = gameObject.AddComponent<PhaseManager>();
@@ -233,7 +233,7 @@ public class ComboModeManager : MonoBehaviour {
 			phase_manager.finishTickSnd = finishTickSnd;
 			phase_manager.goldAchSound = goldAchSound;
 		}
-		// END ------ Phase?s Manager Module ------
+		// END ------ Phase's Manager Module ------
 		
 		// Stopwatch Module:
 		if(!stop_watch)
@@ -285,14 +285,14 @@ public class ComboModeManager : MonoBehaviour {
 				endLevelDelay = maxEndLevelDelay;
 			}
 			
-			// Start? stopwatch
+			// Start stopwatch
 			if(!stop_watch.IsStopwatchOn())
 			{
 				stop_watch.StartStopwatch();
 			}
 			
 			
-			// Make sure the player? can throw their shurikens:
+			// Make sure the player can throw their shurikens:
 			if(!shuriken_manager.IsFiringActive())
 			{
 				shuriken_manager.ActivateFiring();
@@ -330,7 +330,7 @@ public class ComboModeManager : MonoBehaviour {
 			} 
 		}
 		
-		// Delays EndLevel screen until the prompt bar? victory message has time to show;
+		// Delays EndLevel screen until the prompt bar's victory message has time to show;
 		if(phase_manager.stage_phase == StagePhase.FINISH && endLevelDelay > 0)
 		{
 			endLevelDelay -= 1 * Time.deltaTime;

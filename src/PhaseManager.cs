@@ -63,7 +63,7 @@ public class PhaseManager : MonoBehaviour
 
     //score for endlevel
     public string score = "";
-    public Texture2D goldNinjaStarImg; //shows up on endlevel gui (gold?=3,silver=2,bronze=1,none=0)
+    public Texture2D goldNinjaStarImg; //shows up on endlevel gui (gold=3,silver=2,bronze=1,none=0)
 
     //isTone score
     public Texture2D dojoLiveGlobeImg;

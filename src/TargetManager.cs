@@ -265,7 +265,7 @@ public class TargetManager: MonoBehaviour
 		{
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB = GameObject.Find("SpawnPoint" + (spawnPos + (spawnMap.GetChildCount()/2))).transform.position;
 			
-			//Spawure to kick start movement in the right direction
+			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().direction = Vector3.right;
 			// currentDestination starts at destinationB so the first movement goes toward the
 			// paired point rather than the spawn point.
@@ -276,7 +276,7 @@ public class TargetManager: MonoBehaviour
 		{
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB = GameObject.Find("SpawnPoint" + (spawnPos - (spawnMap.GetChildCount()/2))).transform.position;
 			
-			//Spawure to kick start movement in the right direction
+			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().direction = Vector3.left;
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().currentDestination = targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB;
 		}
@@ -306,21 +306,21 @@ public class TargetManager: MonoBehaviour
 		targetToPlace.gameObject.AddComponent<MovingTargetBehavior_Horizontal>();
 		targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationA = GameObject.Find("SpawnPoint" + temp).transform.position;
 		
-		//Spawns ontemp spawn points
+		//Spawns on top spawn points
 		if(temp <= spawnMap.GetChildCount()/2-1)
 		{
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB = GameObject.Find("SpawnPoint" + (temp + (spawnMap.GetChildCount()/2))).transform.position;
 			
-			//Spawure to kick start movement in the right direction
+			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().direction = Vector3.right;
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().currentDestination = targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB;
 		}
-		//Spawns ontemp spawn points
+		//Spawns on bottom spawn points
 		else
 		{
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB = GameObject.Find("SpawnPoint" + (temp - (spawnMap.GetChildCount()/2))).transform.position;
 			
-			//Spawure to kick start movement in the right direction
+			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().direction = Vector3.left;
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().currentDestination = targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB;
 		}
@@ -343,7 +343,7 @@ public class TargetManager: MonoBehaviour
 		{
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB = GameObject.Find("SpawnPoint" + (spawnPos + (spawnMap.GetChildCount()/2))).transform.position;
 			
-			//Spawure to kick start movement in the right direction
+			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().direction = Vector3.down;
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().currentDestination = targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB;
 		}
@@ -352,7 +352,7 @@ public class TargetManager: MonoBehaviour
 		{
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB = GameObject.Find("SpawnPoint" + (spawnPos - (spawnMap.GetChildCount()/2))).transform.position;
 			
-			//Spawure to kick start movement in the right direction
+			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().direction = Vector3.up;
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().currentDestination = targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB;
 		}
@@ -381,21 +381,21 @@ public class TargetManager: MonoBehaviour
 		targetToPlace.gameObject.AddComponent<MovingTargetBehavior_Vertical>();
 		targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationA = GameObject.Find("SpawnPoint" + temp).transform.position;
 		
-		//Spawns ontemp spawn points
+		//Spawns on top spawn points
 		if(temp <= spawnMap.GetChildCount()/2-1)
 		{
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB = GameObject.Find("SpawnPoint" + (temp + (spawnMap.GetChildCount()/2))).transform.position;
 			
-			//Spawure to kick start movement in the right direction
+			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().direction = Vector3.down;
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().currentDestination = targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB;
 		}
-		//Spawns ontemp spawn points
+		//Spawns on bottom spawn points
 		else
 		{
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB = GameObject.Find("SpawnPoint" + (temp - (spawnMap.GetChildCount()/2))).transform.position;
 			
-			//Spawure to kick start movement in the right direction
+			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().direction = Vector3.up;
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().currentDestination = targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB;
 		}

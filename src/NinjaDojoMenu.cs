@@ -219,7 +219,7 @@ public class NinjaDojoMenu : MonoBehaviour
 	private float svBtnOffsetDL = 56f;
 	private Rect svBtnStartRectDL = new Rect(0,0,230,50);
 	
-	private Rect openfeitnBtnRect = new Rect(50,380,75,75);
+	private Rect openfeintBtnRect = new Rect(50,380,75,75);
 	
 	
 	////BONUS SCREEN VARIABLES////
@@ -1131,7 +1131,7 @@ public class NinjaDojoMenu : MonoBehaviour
 		
 		DOJOLIVE_SKIN.button.normal.background = openfeintBtn;
 		DOJOLIVE_SKIN.button.active.background = openfeintBtn;
-		if(GUI.Button(FormatRect(openfeitnBtnRect), ""))
+		if(GUI.Button(FormatRect(openfeintBtnRect), ""))
 		{
 			GameObject.FindWithTag("OpenFeintUtility").GetComponent<OpenFeintManager>().LaunchOFDashboard();
 		}
@@ -1752,39 +1752,39 @@ public class NinjaDojoMenu : MonoBehaviour
 				}
 				break;
 			case MODE_TYPE.MIXUP:
-				MixupModeLevelData [] tempRXLD;
+				MixupModeLevelData [] tempMxMLD;
 				switch(ch)
 				{
 					case 1:
-						tempRXLD = GameObject.Find("CHAPTER1_SETTINGS").GetComponents<MixupModeLevelData>();
+						tempMxMLD = GameObject.Find("CHAPTER1_SETTINGS").GetComponents<MixupModeLevelData>();
 						break;
 					case 2:
-						tempRXLD = GameObject.Find("CHAPTER2_SETTINGS").GetComponents<MixupModeLevelData>();
+						tempMxMLD = GameObject.Find("CHAPTER2_SETTINGS").GetComponents<MixupModeLevelData>();
 						break;
 					case 3:
-						tempRXLD = GameObject.Find("CHAPTER3_SETTINGS").GetComponents<MixupModeLevelData>();
+						tempMxMLD = GameObject.Find("CHAPTER3_SETTINGS").GetComponents<MixupModeLevelData>();
 						break;
 					default:
-						tempRXLD = GameObject.Find("CHAPTER1_SETTINGS").GetComponents<MixupModeLevelData>();
+						tempMxMLD = GameObject.Find("CHAPTER1_SETTINGS").GetComponents<MixupModeLevelData>();
 						break;
 				}
 				
-				for(int i = 0; i < tempRXLD.Length; i++)
+				for(int i = 0; i < tempMxMLD.Length; i++)
 				{
-					if(tempRXLD[i].Chapter == ch && tempRXLD[i].Stage == stg)
+					if(tempMxMLD[i].Chapter == ch && tempMxMLD[i].Stage == stg)
 					{
 						switch(medalType)
 						{
 							case "GOLD":
-								standard = tempRXLD[i].goldCorrect;
+								standard = tempMxMLD[i].goldCorrect;
 								standardStr = standard.ToString();
 								break;
 							case "SILVER":
-								standard = tempRXLD[i].silverCorrect;
+								standard = tempMxMLD[i].silverCorrect;
 								standardStr = standard.ToString();
 								break;
 							case "BRONZE":
-								standard = tempRXLD[i].bronzeCorrect;
+								standard = tempMxMLD[i].bronzeCorrect;
 								standardStr = standard.ToString();
 								break;
 						}

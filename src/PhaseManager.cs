@@ -742,8 +742,8 @@ public class PhaseManager : MonoBehaviour
                 Rect box = new Rect(pauseBGRect.x + pauseBGRect.width * 0.55f, pauseBGRect.y + pauseBGRect.height * 0.375f, pauseBGRect.width * 0.4f, pauseBGRect.height * 0.525f);
                 GUI.DrawTexture(FormatRect(box), loadBGImg);
 
-                Rect teacherBtnImg = new Rect(box.x + box.width * 0.175f, box.y + box.height * 0.25f, box.height * 0.65f, box.height * 0.65f);
-                GUI.DrawTexture(FormatRect(teacherBtnImg), dojoLiveGlobeImg); //teach me image
+                Rect dojoLiveGlobeRect = new Rect(box.x + box.width * 0.175f, box.y + box.height * 0.25f, box.height * 0.65f, box.height * 0.65f);
+                GUI.DrawTexture(FormatRect(dojoLiveGlobeRect), dojoLiveGlobeImg); //teach me image
 
                 //resumemsg
                 PhaseGUISkin.label.font = phaseManagerFont;
@@ -941,13 +941,13 @@ public class PhaseManager : MonoBehaviour
                 GUI.Label(FormatRect(new Rect(levelSummaryRect.x, levelSummaryRect.y + levelSummaryRect.height * 0.8f, levelSummaryRect.width, levelSummaryRect.height * 0.2f)), score);
                 //Menu Nav
                 LevelAttributes la = GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>(); //access gamesetting object
-                int stlvl;
-                MODE_TYPE stlvlm;
-                int stlvlstg;
+                int chp;
+                MODE_TYPE mt;
+                int stg;
 
                 // Endless results read chapter and stage here only so the MENU button can pass
                 // them on.
-                la.GetGame(out stlvl, out stlvlm, out stlvlstg);
+                la.GetGame(out chp, out mt, out stg);
                 //Main Menu Nav
                 PhaseGUISkin.button.normal.textColor = Color.yellow;
                 PhaseGUISkin.button.active.textColor = msgTextColorFront;
@@ -960,8 +960,8 @@ public class PhaseManager : MonoBehaviour
                             Time.timeScale = 1.0f;
                             Instantiate(SETTINGS_HOLDER); //launch a setting holder
                             GameObject settings = GameObject.Find("SETTINGS_HOLDER(Clone)"); //can't detect tags
-                            settings.GetComponent<HoldSettingsFromStage>().chapter = stlvl; //USES CHAPTER AND SET SETTINGS BEFORE TRANSISTION
-                            settings.GetComponent<HoldSettingsFromStage>().stage = stlvlstg;
+                            settings.GetComponent<HoldSettingsFromStage>().chapter = chp; //USES CHAPTER AND SET SETTINGS BEFORE TRANSISTION
+                            settings.GetComponent<HoldSettingsFromStage>().stage = stg;
 
                             Application.LoadLevel("MainMenu");//loadingscreen
 						}
@@ -986,7 +986,7 @@ public class PhaseManager : MonoBehaviour
 				{
 						GameObject.FindWithTag("MainCamera").GetComponent<TutorialMenu>().tutorialActive = true;
 						
-						switch(stlvlm)
+						switch(mt)
                         {
                             case MODE_TYPE.SPEED:
                                 GameObject.FindWithTag("MainCamera").GetComponent<TutorialMenu>().tutorialIndex = 1;

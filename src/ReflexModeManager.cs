@@ -124,33 +124,33 @@ public class ReflexModeManager : MonoBehaviour
 	/// currentGT as it was and LoadStage still runs.
 	/// </summary>
 	public void SetupLevel(){
-		ReflexModeLevelData temp = GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().RFX_Stage;
-		gameBackground = temp.background;
-		targetGoal = temp.targetDemand;
-		targets = temp.targets;
-		spawnMap = temp.spawnMap;
-		minSpawnDelay = temp.spawnDelayMin;
-		maxSpawnDelay = temp.spawnDelayMax;
-		goldTime = temp.goldTime;
-		silverTime = temp.silverTime;
-		bronzeTime = temp.bronzeTime;
+		ReflexModeLevelData stageData = GameObject.FindWithTag("GameSettings").GetComponent<LevelAttributes>().RFX_Stage;
+		gameBackground = stageData.background;
+		targetGoal = stageData.targetDemand;
+		targets = stageData.targets;
+		spawnMap = stageData.spawnMap;
+		minSpawnDelay = stageData.spawnDelayMin;
+		maxSpawnDelay = stageData.spawnDelayMax;
+		goldTime = stageData.goldTime;
+		silverTime = stageData.silverTime;
+		bronzeTime = stageData.bronzeTime;
 	
-		if(temp.stageObjective == ObjectiveType_Reflex.REFLEX){
+		if(stageData.stageObjective == ObjectiveType_Reflex.REFLEX){
 			currentGT = GameType.REFLEX;
 			Debug.Log("RFX MODE");
-		}else if(temp.stageObjective == ObjectiveType_Reflex.REFLEX_MOVING_HOR){
+		}else if(stageData.stageObjective == ObjectiveType_Reflex.REFLEX_MOVING_HOR){
 			currentGT = GameType.REFLEX_MOVING_HOR;
 			Debug.Log("RFX MOV HOR MODE");
-		}else if(temp.stageObjective == ObjectiveType_Reflex.REFLEX_MOVING_VERT){
+		}else if(stageData.stageObjective == ObjectiveType_Reflex.REFLEX_MOVING_VERT){
 			currentGT = GameType.REFLEX_MOVING_VERT;
 			Debug.Log("RFX MOV VERT MODE");
-		}else if(temp.stageObjective == ObjectiveType_Reflex.REFLEX_GB){
+		}else if(stageData.stageObjective == ObjectiveType_Reflex.REFLEX_GB){
 			currentGT = GameType.REFLEX_GB;
 			Debug.Log("RFX GB MODE");
-		}else if(temp.stageObjective == ObjectiveType_Reflex.REFLEX_MOVING_HOR_GB){
+		}else if(stageData.stageObjective == ObjectiveType_Reflex.REFLEX_MOVING_HOR_GB){
 			currentGT = GameType.REFLEX_MOVING_HOR_GB;
 			Debug.Log("RFX GB MOV HOR MODE");
-		}else if(temp.stageObjective == ObjectiveType_Reflex.REFLEX_MOVING_VERT_GB){
+		}else if(stageData.stageObjective == ObjectiveType_Reflex.REFLEX_MOVING_VERT_GB){
 			currentGT = GameType.REFLEX_MOVING_VERT_GB;
 			Debug.Log("RFX GB MOV VERT MODE");
 		}		
@@ -178,8 +178,8 @@ public class ReflexModeManager : MonoBehaviour
 			// Only swaps the material when the stage supplies one; a missing "GameplayBackground"
 			// object would throw here.
 			if(gameBackground){
-				GameObject temp = GameObject.Find("GameplayBackground");
-				temp.renderer.material = gameBackground;
+				GameObject background = GameObject.Find("GameplayBackground");
+				background.renderer.material = gameBackground;
 			}
 			
 			stop_watch.watch_type = WatchType.STOPWATCH;
@@ -201,8 +201,8 @@ public class ReflexModeManager : MonoBehaviour
 			spawnDelayActive = true;	
 			
 			if(gameBackground){
-				GameObject temp = GameObject.Find("GameplayBackground");
-				temp.renderer.material = gameBackground;
+				GameObject background = GameObject.Find("GameplayBackground");
+				background.renderer.material = gameBackground;
 			}
 			
 			stop_watch.watch_type = WatchType.STOPWATCH;
@@ -225,8 +225,8 @@ public class ReflexModeManager : MonoBehaviour
 			spawnDelayActive = true;	
 			
 			if(gameBackground){
-				GameObject temp = GameObject.Find("GameplayBackground");
-				temp.renderer.material = gameBackground;
+				GameObject background = GameObject.Find("GameplayBackground");
+				background.renderer.material = gameBackground;
 			}
 			
 			stop_watch.watch_type = WatchType.STOPWATCH;
@@ -249,8 +249,8 @@ public class ReflexModeManager : MonoBehaviour
 			spawnDelayActive = true;		
 			
 			if(gameBackground){
-				GameObject temp = GameObject.Find("GameplayBackground");
-				temp.renderer.material = gameBackground;
+				GameObject background = GameObject.Find("GameplayBackground");
+				background.renderer.material = gameBackground;
 			}
 			
 			stop_watch.watch_type = WatchType.STOPWATCH;

@@ -178,15 +178,15 @@ public class TargetManager: MonoBehaviour
 	public void SpawnTargetEX(int targetType, int spawnPosToExclude)
 	{
 		//Grab a random point to spawn from
-		int temp = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
+		int spawnPos = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
 		
 		//Re-grab if the newly grabbed is the excluded one
-		while(temp == spawnPosToExclude)
+		while(spawnPos == spawnPosToExclude)
 		{
-			temp = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
+			spawnPos = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
 		}
 		
-		Transform targetToPlace = (Transform)Instantiate(targetPrefabs[targetType], GameObject.Find("SpawnPoint" + temp).transform.position, Quaternion.identity);
+		Transform targetToPlace = (Transform)Instantiate(targetPrefabs[targetType], GameObject.Find("SpawnPoint" + spawnPos).transform.position, Quaternion.identity);
 		targetToPlace.LookAt(new Vector3(targetToPlace.transform.position.x, targetToPlace.transform.position.y, 0.0f));
 		
 		liveTargets.Add(targetToPlace);
@@ -291,25 +291,25 @@ public class TargetManager: MonoBehaviour
 	public void SpawnTargetHorzMovementEX(int targetType, int spawnPosToExclude)
 	{
 		//Grab a random point to spawn from
-		int temp = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
+		int spawnPos = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
 		
 		//Re-grab if the newly grabbed is the excluded one
-		while(temp == spawnPosToExclude)
+		while(spawnPos == spawnPosToExclude)
 		{
-			temp = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
+			spawnPos = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
 		}
 		
 		
-		Transform targetToPlace = (Transform)Instantiate(targetPrefabs[targetType], GameObject.Find("SpawnPoint" + temp).transform.position, Quaternion.identity);
+		Transform targetToPlace = (Transform)Instantiate(targetPrefabs[targetType], GameObject.Find("SpawnPoint" + spawnPos).transform.position, Quaternion.identity);
 		targetToPlace.LookAt(new Vector3(targetToPlace.transform.position.x, targetToPlace.transform.position.y, 0.0f));
 		
 		targetToPlace.gameObject.AddComponent<MovingTargetBehavior_Horizontal>();
-		targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationA = GameObject.Find("SpawnPoint" + temp).transform.position;
+		targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationA = GameObject.Find("SpawnPoint" + spawnPos).transform.position;
 		
 		//Spawns on top spawn points
-		if(temp <= spawnMap.GetChildCount()/2-1)
+		if(spawnPos <= spawnMap.GetChildCount()/2-1)
 		{
-			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB = GameObject.Find("SpawnPoint" + (temp + (spawnMap.GetChildCount()/2))).transform.position;
+			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB = GameObject.Find("SpawnPoint" + (spawnPos + (spawnMap.GetChildCount()/2))).transform.position;
 			
 			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().direction = Vector3.right;
@@ -318,7 +318,7 @@ public class TargetManager: MonoBehaviour
 		//Spawns on bottom spawn points
 		else
 		{
-			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB = GameObject.Find("SpawnPoint" + (temp - (spawnMap.GetChildCount()/2))).transform.position;
+			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().destinationB = GameObject.Find("SpawnPoint" + (spawnPos - (spawnMap.GetChildCount()/2))).transform.position;
 			
 			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Horizontal>().direction = Vector3.left;
@@ -366,25 +366,25 @@ public class TargetManager: MonoBehaviour
 	public void SpawnTargetVertMovementEX(int targetType, int spawnPosToExclude)
 	{
 		//Grab a random point to spawn from
-		int temp = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
+		int spawnPos = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
 		
 		//Re-grab if the newly grabbed is the excluded one
-		while(temp == spawnPosToExclude)
+		while(spawnPos == spawnPosToExclude)
 		{
-			temp = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
+			spawnPos = UnityEngine.Random.Range(0, spawnMap.GetChildCount());
 		}
 		
 		
-		Transform targetToPlace = (Transform)Instantiate(targetPrefabs[targetType], GameObject.Find("SpawnPoint" + temp).transform.position, Quaternion.identity);
+		Transform targetToPlace = (Transform)Instantiate(targetPrefabs[targetType], GameObject.Find("SpawnPoint" + spawnPos).transform.position, Quaternion.identity);
 		targetToPlace.LookAt(new Vector3(targetToPlace.transform.position.x, targetToPlace.transform.position.y, 0.0f));
 		
 		targetToPlace.gameObject.AddComponent<MovingTargetBehavior_Vertical>();
-		targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationA = GameObject.Find("SpawnPoint" + temp).transform.position;
+		targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationA = GameObject.Find("SpawnPoint" + spawnPos).transform.position;
 		
 		//Spawns on top spawn points
-		if(temp <= spawnMap.GetChildCount()/2-1)
+		if(spawnPos <= spawnMap.GetChildCount()/2-1)
 		{
-			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB = GameObject.Find("SpawnPoint" + (temp + (spawnMap.GetChildCount()/2))).transform.position;
+			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB = GameObject.Find("SpawnPoint" + (spawnPos + (spawnMap.GetChildCount()/2))).transform.position;
 			
 			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().direction = Vector3.down;
@@ -393,7 +393,7 @@ public class TargetManager: MonoBehaviour
 		//Spawns on bottom spawn points
 		else
 		{
-			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB = GameObject.Find("SpawnPoint" + (temp - (spawnMap.GetChildCount()/2))).transform.position;
+			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().destinationB = GameObject.Find("SpawnPoint" + (spawnPos - (spawnMap.GetChildCount()/2))).transform.position;
 			
 			//Make sure to kick start movement in the right direction
 			targetToPlace.gameObject.GetComponent<MovingTargetBehavior_Vertical>().direction = Vector3.up;
@@ -734,9 +734,9 @@ public class TargetManager: MonoBehaviour
 					// of instantiated separately.
 					if(GameObject.FindWithTag("SpawnMapAtt") != null)
 					{
-						Quaternion temp = GameObject.FindWithTag("SpawnMapAtt").transform.rotation;
+						Quaternion mapRotation = GameObject.FindWithTag("SpawnMapAtt").transform.rotation;
 						Destroy(GameObject.FindWithTag("SpawnMapAtt"));
-						Transform att = (Transform)Instantiate(spawnMap, new Vector3(0,0,0), temp);
+						Transform att = (Transform)Instantiate(spawnMap, new Vector3(0,0,0), mapRotation);
 						
 						for(int i = 0; i < spawnCount; i++)
 						{
@@ -762,18 +762,18 @@ public class TargetManager: MonoBehaviour
 				case "SpawnMapAttRandRot":	
 					if(GameObject.FindWithTag("SpawnMapAttRandRot") != null)
 					{
-						Quaternion temp = GameObject.FindWithTag("SpawnMapAttRandRot").transform.rotation;
+						Quaternion mapRotation = GameObject.FindWithTag("SpawnMapAttRandRot").transform.rotation;
 						// The stored rotation is overwritten by a random one; only z and w are
 						// kept, which leaves the quaternion unnormalised, so the board gets a
 						// random tilt about z.
-						temp = Random.rotation;
-						temp.x = Quaternion.identity.x;
-						temp.y = Quaternion.identity.y;
+						mapRotation = Random.rotation;
+						mapRotation.x = Quaternion.identity.x;
+						mapRotation.y = Quaternion.identity.y;
 						
-						Debug.Log(temp);
+						Debug.Log(mapRotation);
 						
 						Destroy(GameObject.FindWithTag("SpawnMapAttRandRot"));
-						Transform att = (Transform)Instantiate(spawnMap, new Vector3(0,0,0), temp);
+						Transform att = (Transform)Instantiate(spawnMap, new Vector3(0,0,0), mapRotation);
 						
 						Debug.Log(att.rotation);
 						

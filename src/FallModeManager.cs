@@ -209,7 +209,7 @@ public class FallModeManager : MonoBehaviour {
 	
 	void InitComponents(){
 		if(!phase_manager){
-			phase_manager = (PhaseManager)gameObject.AddComponent<PhaseManager>();
+			phase_manager = gameObject.AddComponent<PhaseManager>();
 
 			phase_manager.SETTINGS_HOLDER = SETTINGS_HOLDER;
 			phase_manager.PhaseGUISkin = phaseSkin;
@@ -241,7 +241,7 @@ public class FallModeManager : MonoBehaviour {
 		}
 		
 		if(!stop_watch){
-			stop_watch = (Stopwatch)gameObject.AddComponent<Stopwatch>();
+			stop_watch = gameObject.AddComponent<Stopwatch>();
 
 			stop_watch.StopwatchSkin = stopwatchSkin;
 			stop_watch.StopwatchFont = stopwatchFont;
@@ -250,7 +250,7 @@ public class FallModeManager : MonoBehaviour {
 		}
 		
 		if(!target_manager){
-			target_manager = (TargetManager)gameObject.AddComponent<TargetManager>();
+			target_manager = gameObject.AddComponent<TargetManager>();
 
 			target_manager.TargetCounterSkin = targetManagerSkin;
 			target_manager.targetCounterFont = targetManagerFont;
@@ -261,7 +261,7 @@ public class FallModeManager : MonoBehaviour {
 		}
 		
 		if(!shuriken_manager){
-			shuriken_manager = (ShurikenManager)gameObject.AddComponent<ShurikenManager>();
+			shuriken_manager = gameObject.AddComponent<ShurikenManager>();
 
 			shuriken_manager.shurikenPrefab = shuriken;
 			

@@ -200,7 +200,7 @@ public class MatchModeManager : MonoBehaviour {
 	
 	void InitComponents(){
 		if(!phase_manager){
-			phase_manager = (PhaseManager)gameObject.AddComponent<PhaseManager>();
+			phase_manager = gameObject.AddComponent<PhaseManager>();
 			
 			//! Controls
 			phase_manager.SETTINGS_HOLDER = SETTINGS_HOLDER;
@@ -236,7 +236,7 @@ public class MatchModeManager : MonoBehaviour {
 		}
 		
 		if(!stop_watch){
-			stop_watch = (Stopwatch)gameObject.AddComponent<Stopwatch>();
+			stop_watch = gameObject.AddComponent<Stopwatch>();
 			
 			stop_watch.StopwatchSkin = stopwatchSkin;
 			stop_watch.StopwatchFont = stopwatchFont;
@@ -245,7 +245,7 @@ public class MatchModeManager : MonoBehaviour {
 		}
 		
 		if(!target_manager){
-			target_manager = (TargetManager)gameObject.AddComponent<TargetManager>();
+			target_manager = gameObject.AddComponent<TargetManager>();
 			
 			target_manager.TargetCounterSkin = targetManagerSkin;
 			target_manager.targetCounterFont = targetManagerFont;
@@ -256,7 +256,7 @@ public class MatchModeManager : MonoBehaviour {
 		}
 		
 		if(!shuriken_manager){
-			shuriken_manager = (ShurikenManager)gameObject.AddComponent<ShurikenManager>();
+			shuriken_manager = gameObject.AddComponent<ShurikenManager>();
 			
 			shuriken_manager.shurikenPrefab = shuriken;
 			
